@@ -1,0 +1,41 @@
+using System;
+using System.Drawing.Design;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Telbebex.RemotePrintServices.CommonEnums;
+using Telbebex.RemotePrintServices.DeviceManager;
+using System.IO.Ports;
+
+namespace Telbebex.PrintServiceHost.Common
+{
+    public partial class Settings
+    {
+        /// <summary>
+        /// Copies the driver's current connection and fiscal settings into the editable fields.
+        /// printManager must be a DriverDeviceManager, or every cast throws.
+        /// </summary>
+        private void InitializePrinterProperties()
+        {
+            // Port is matched by substring, so driver port 1 picks the first name containing "1",
+            // which may be COM10 rather than COM1; no match leaves null.
+            if (SerialPort.GetPortNames().Count() > 0)
+                port = SerialPort.GetPortNames().ToList().Find(name => name.Contains(Convert.ToString(((DriverDeviceManager)printManager).Driver.Port)));
+            // Baud rate is copied only when TBaudRates defines it; otherwise the previous value
+            // stays.
+            if (Enum.IsDefined(typeof(TBaudRates), (TBaudRates)(((DriverDeviceManager)printManager).Driver.BaudRate)))
+                baudRate = Program.Setup.BaudRates.Find(s => s.ID == ((DriverDeviceManager)printManager).Driver.BaudRate).Name;
+
+            ip = ((DriverDeviceManager)printManager).Driver.IP;
+            ipPort = ((DriverDeviceManager)printManager).Driver.IPPort.ToString();
+            user = ((DriverDeviceManager)printManager).Driver.Operator;
+            password = ((DriverDeviceManager)printManager).Driver.Password;
+            serial = ((DriverDeviceManager)printManager).Driver.Serial;
+            encoding = Program.Setup.Encodings.Find(s => s.ID == ((DriverDeviceManager)printManager).Driver.Encoding).Name;
+            // The boolean is mapped to ID 1 or 0 in the UpperCase list.
+            upperCase = Program.Setup.UpperCase.Find(s => s.ID == (((DriverDeviceManager)printManager).Driver.uppercase ? 1 : 0)).Name;
+
+            InitializeTemplateLines();
+        }
+    }
+}
