@@ -8,7 +8,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Web;
 using System.Text;
 using System.Windows.Forms;
-using static CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using MessageForTestConnection;
 using static ErrorHandling.LoggerHandler;
 using Telbebex.RemotePrintServices.DeviceManager;
@@ -152,7 +152,10 @@ namespace Telbebex.RemotePrintServices
 
         private string CallerAddress()
         {
-            string host = ((RemoteEndpointMessageProperty)OperationContext.Current.IncomingMessageProperties[RemoteEndpointMessageProperty.Name]).Address;
+            // Mono's GET requests carry no remote endpoint property.
+            object property;
+            OperationContext.Current.IncomingMessageProperties.TryGetValue(RemoteEndpointMessageProperty.Name, out property);
+            string host = property is RemoteEndpointMessageProperty ? ((RemoteEndpointMessageProperty)property).Address : string.Empty;
             return host;
         }
 
@@ -417,7 +420,7 @@ namespace Telbebex.RemotePrintServices
 
             try
             {
-                string startupPath = string.Format(Application.StartupPath+ "\\Documentation\\{0}\\", Language == TLanguages.Bulgarian ? "bg" : "en");
+                string startupPath = string.Format(Application.StartupPath+ "\\Documentation\\{0}\\", Language == TLanguages.BulgarianLanguage ? "bg" : "en");
                 string fileName = string.Format("{0}{1}.html", startupPath, htmlfile);
                 
                 thefile = new FileStream(fileName, FileMode.Open);

@@ -13,6 +13,7 @@ using Telbebex.RemotePrinter.SplashScreen;
 using Telbebex.RemotePrintServices;
 using Telbebex.RemotePrintServicesHost;
 using Telbebex.RemotePrintServicesHost.Common;
+using MessageForTestConnection;
 using Telbebex.Resources;
 using System.Diagnostics;
 
@@ -39,8 +40,7 @@ namespace Telbebex.PrintServiceHost
                 Application.Exit();
                 return;
             }
-            TestConnection testConnection = new TestConnection();
-            SplashScreen.ShowSplashScreen(testConnection.GetVersion());
+            SplashScreen.ShowSplashScreen(TestConnection.GetVersion());
             Application.DoEvents();
             
             SplashScreen.SetStatus(Dictionary.GetResource("strInitialize"));
@@ -64,7 +64,7 @@ namespace Telbebex.PrintServiceHost
             try
             {
                 // Https binding configuration
-                WebHttpBinding httpsBinding = new WebHttpBinding();
+                WebHttpBinding httpsBinding = new WebHttpBinding(WebHttpSecurityMode.Transport);
                 httpsBinding.CrossDomainScriptAccessEnabled = true;
                 httpsBinding.Security.Mode = WebHttpSecurityMode.Transport;
                 httpsBinding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
@@ -112,8 +112,6 @@ namespace Telbebex.PrintServiceHost
                 webServiceHost.Description.Behaviors.Find<ServiceDebugBehavior>().HttpsHelpPageEnabled = false;
 
                 webServiceHost.Open();
-
-                MessageForTestConnection.TestConnection = new TestConnection();
 
                 Application.EnableVisualStyles();
                 SplashScreen.SetStatus(Dictionary.GetResource("strStartService"));

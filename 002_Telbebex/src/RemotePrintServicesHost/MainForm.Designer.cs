@@ -112,7 +112,7 @@ namespace Telbebex.RemotePrintServicesHost
             // 
             // mnuTest
             // 
-            this.mnuTest.Image = Resources.testConnection;
+            this.mnuTest.Image = Telbebex.PrintServiceHost.Properties.Resources.testConnection;
             this.mnuTest.Name = "mnuTest";
             this.mnuTest.Size = new System.Drawing.Size(155, 22);
             this.mnuTest.Text = "Тест за връзка";

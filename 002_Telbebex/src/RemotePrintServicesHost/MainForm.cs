@@ -7,9 +7,9 @@ using System.Reflection;
 using Telbebex.PrintServiceHost.Forms;
 using Telbebex.PrintServiceHost.Helpers;
 using Telbebex.PrintServiceHost.Properties;
-using Telbebex.PrintServiceHost.Program;
+using static Telbebex.PrintServiceHost.Program;
 using Telbebex.RemotePrintServices;
-using Telbebex.RemotePrintServices.CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.RemotePrintServices.DeviceManager;
 using Telbebex.RemotePrintServicesHost.Common;
 using Telbebex.Resources;
@@ -52,7 +52,7 @@ namespace Telbebex.RemotePrintServicesHost
             this.printService.StateChanged += printService_StateChanged;
 
             Text = ProductIdentifiers.ProductName;
-            printManager = new PrintersDeviceManager();
+            printManager = new PrintersDeviceManager((TCountry)Setup.Settings.Country);
         }
 
         /// <summary>
@@ -176,16 +176,16 @@ namespace Telbebex.RemotePrintServicesHost
             // If nothing is selected, nothing is printed and total stays 0.
             switch (cbPrintType.SelectedIndex)
             {
-                case 0: total = printManager.PrintReport(TReports.rtReportbyDate, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyDateShort"; break;
-                case 1: total = printManager.PrintReport(TReports.rtReportbyDateFul, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyDateFull"; break;
-                case 2: total = printManager.PrintReport(TReports.rtReportbyNum, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyNumberShort"; break;
-                case 3: total = printManager.PrintReport(TReports.rtReportbyNumFul, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyNumberFull"; break;
+                case 0: total = printManager.PrintReport(TReports.PeriodReportShort, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyDateShort"; break;
+                case 1: total = printManager.PrintReport(TReports.PeriodReportLong, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyDateFull"; break;
+                case 2: total = printManager.PrintReport(TReports.NumberReportShort, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyNumberShort"; break;
+                case 3: total = printManager.PrintReport(TReports.NumberReportLong, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyNumberFull"; break;
             }
 
             ReceiptResult receipResult = new ReceiptResult()
             {
                 Total = total,
-                ReceiptType = (int)ReceiptTypes.TillReport,
+                ReceiptType = (int)ReceiptTypes.ZReport,
                 ECRID = printManager.ECRID,
                 ReceiptID = printManager.ReceiptID.ToString(),
                 ReceiptDate = printManager.ReceiptDate,
@@ -199,11 +199,11 @@ namespace Telbebex.RemotePrintServicesHost
 
         private void btnZReport_Click(object sender, EventArgs e)
         {
-            PrintReport(TReports.rtZReport, ReceiptTypes.TillReport);
+            PrintReport(TReports.ZReport, ReceiptTypes.ZReport);
         }
         private void btnXReport_Click(object sender, EventArgs e)
         {
-            PrintReport(TReports.rtXReport, ReceiptTypes.XReport);
+            PrintReport(TReports.XReport, ReceiptTypes.XReport);
         }
 
         private void tbSum_KeyPress(object sender, KeyPressEventArgs e)
@@ -383,22 +383,22 @@ namespace Telbebex.RemotePrintServicesHost
                     {
                         switch ((ReceiptTypes)result.ReceiptType)
                         {
-                            case ReceiptTypes.TillReport: description = Dictionary.GetResource("btnZReport"); break;
+                            case ReceiptTypes.ZReport: description = Dictionary.GetResource("btnZReport"); break;
                             case ReceiptTypes.XReport: description = Dictionary.GetResource("btnXReport"); break;
-                            case ReceiptTypes.Refund: description = Dictionary.GetResource("strPOSRefund"); break;
-                            case ReceiptTypes.Fiscal: description = Dictionary.GetResource("btnPrintFiscal"); break;
-                            case ReceiptTypes.NonFiscal: description = Dictionary.GetResource("btnNonFiscalUnofficial"); break;
+                            case ReceiptTypes.RefundReceipt: description = Dictionary.GetResource("strPOSRefund"); break;
+                            case ReceiptTypes.FiscalReceipt: description = Dictionary.GetResource("btnPrintFiscal"); break;
+                            case ReceiptTypes.NonFiscalReceipt: description = Dictionary.GetResource("btnNonFiscalUnofficial"); break;
                             case ReceiptTypes.PayIn: description = Dictionary.GetResource("btnPayIn"); break;
-                            case ReceiptTypes.PayOut: description = Dictionary.GetResource("btnPayOut"); break;
+                            case ReceiptTypes.Payout: description = Dictionary.GetResource("btnPayOut"); break;
                             case ReceiptTypes.ExtendedReport:
                                 {
                                     switch ((TReports)result.ExtendedReportType)
                                     {
-                                        case TReports.rtEJReport: description = Dictionary.GetResource("btnEJReport"); break;
-                                        case TReports.rtReportbyDate: description = Dictionary.GetResource("btnReportbyDateShort"); break;
-                                        case TReports.rtReportbyDateFul: description = Dictionary.GetResource("btnReportbyDateFull"); break;
-                                        case TReports.rtReportbyNum: description = Dictionary.GetResource("btnReportbyNumberShort"); break;
-                                        case TReports.rtReportbyNumFul: description = Dictionary.GetResource("btnReportbyNumberFull"); break;
+                                        case TReports.EJReport: description = Dictionary.GetResource("btnEJReport"); break;
+                                        case TReports.PeriodReportShort: description = Dictionary.GetResource("btnReportbyDateShort"); break;
+                                        case TReports.PeriodReportLong: description = Dictionary.GetResource("btnReportbyDateFull"); break;
+                                        case TReports.NumberReportShort: description = Dictionary.GetResource("btnReportbyNumberShort"); break;
+                                        case TReports.NumberReportLong: description = Dictionary.GetResource("btnReportbyNumberFull"); break;
                                         default: break;
                                     }
                                 }

@@ -1,21 +1,13 @@
 using System;
 using System.Windows.Forms;
-using Telbebex.RemotePrintServices.CommonEnums;
-using Telbebex.RemotePrintServices.DBManager;
-using Telbebex.RemotePrintServices.DBManager.Interfaces;
-using Telbebex.RemotePrintServices.DBManager.DetailsForPrintingManager;
-using Telbebex.RemotePrintServices.DBManager.DebitCreditCardManager;
-using Telbebex.RemotePrintServices.DBManager.ParkedOrdersManager;
-using Telbebex.RemotePrintServices.DeviceManager.Interfaces;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.RemotePrintServices.Models;
 using ErrorHandling;
-using MessageService;
 
 namespace Telbebex.RemotePrintServices.DeviceManager
 {
     public partial class PrintersDeviceManager : DriverDeviceManager
     {
-        Receipt receipt;
         public bool PrintReceipt(Receipt receipt)
         {
             this.receipt = receipt;

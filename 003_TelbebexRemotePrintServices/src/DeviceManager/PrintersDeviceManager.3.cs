@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Reflection.Emit;
 using System.Windows.Forms;
 
-using Telbebex.RemotePrintServices.Properties;
 using Telbebex.RemotePrintServices.DeviceManager;
 using Telbebex.RemotePrintServices.Models;
 
@@ -20,11 +19,6 @@ namespace Telbebex.RemotePrintServices.DeviceManager
     public partial class PrintersDeviceManager : DriverDeviceManager
     {
 
-        /// <summary>
-        /// Holds a receipt for the manager; the print method takes its receipt as a parameter and
-        /// works on that one instead.
-        /// </summary>
-        private Receipt receipt;
         /*----------------------------------------------------------------------------------------------------*/
         ///<summary>
         /// Print receipt with free text.

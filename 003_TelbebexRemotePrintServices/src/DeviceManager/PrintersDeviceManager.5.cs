@@ -1,6 +1,5 @@
 using System;
 using ErrorHandling;
-using Telbebex.RemotePrintServices.DataExchange;
 using Telbebex.RemotePrintServices.Models;
 
 namespace Telbebex.RemotePrintServices.DeviceManager

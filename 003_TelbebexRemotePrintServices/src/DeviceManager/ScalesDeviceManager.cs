@@ -1,5 +1,4 @@
 using System;
-using Telbebex.CommonDeviceDrivers;
 
 namespace Telbebex.RemotePrintServices.DeviceManager
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Telbebex.RemotePrintServices.Release;
 using Telbebex.RemotePrintServices.Models;
 
 namespace Telbebex.RemotePrintServices.Models

@@ -1,4 +1,3 @@
-using Telbebex.Administration.Windows;
 using Telbebex.PrintServiceHost.Common;
 using System;
 using System.Linq;

@@ -1,5 +1,4 @@
-using Telbebex.PrintServiceHost.Printers;
-using Telbebex.RemotePrintServices.CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.RemotePrintServices.DeviceManager;
 using System;
 using System.Linq;

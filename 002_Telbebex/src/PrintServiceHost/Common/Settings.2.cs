@@ -7,7 +7,7 @@ using System.Text;
 
 using Telbebex.RemotePrintServices;
 using Telbebex.RemotePrintServices.DeviceManager;
-using Telbebex.RemotePrintServices.CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.PrintServiceHost.Converters;
 using Telbebex.PrintServiceHost.Helpers;
 using Telbebex.PrintServiceHost.Properties;

@@ -1,6 +1,5 @@
 using System.Text;
 using System.ComponentModel;
-using Telbebex.PrintServiceHost.ControlExtensions;
 using Telbebex.PrintServiceHost.Converters;
 using Telbebex.PrintServiceHost.Helpers;
 using Telbebex.RemotePrintServices.DeviceManager;

@@ -4,17 +4,10 @@ namespace Telbebex.PrintServiceHost.Common
     using System.ComponentModel;
     using System.Linq;
     using System.Windows.Forms;
-    using ErrorHandling.Helpers;
     using Helpers;
     using Telbebex.PrintServiceHost.Converters;
-    using Telbebex.RemotePrintServices.CommonEnums;
+    using static Telbebex.RemotePrintServices.CommonEnums;
     using Telbebex.RemotePrintServices.DeviceManager;
-    using Telbebex.RemotePrintServices.DriverHelpers;
-    using Telbebex.RemotePrintServices.Printing;
-    using Telbebex.RemotePrintServices.PrintingExceptions;
-    using Telbebex.RemotePrintServices.ProtocolBuilders;
-    using Telbebex.RemotePrintServices.Providers;
-    using Telbebex.RemotePrintServices.Receipts;
     using Microsoft.VisualBasic;
 
     /// <summary>

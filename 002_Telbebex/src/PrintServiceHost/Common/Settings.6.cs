@@ -3,7 +3,7 @@ using System.Drawing.Design;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using Telbebex.RemotePrintServices.CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.RemotePrintServices.DeviceManager;
 using System.IO.Ports;
 

@@ -2,7 +2,7 @@ using System;
 using System.IO.Ports;
 using System.Linq;
 using System.Xml.Serialization;
-using Telbebex.RemotePrintServices.CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.RemotePrintServices.DeviceManager;
 
 namespace Telbebex.PrintServiceHost.Common

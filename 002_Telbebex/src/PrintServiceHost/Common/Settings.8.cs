@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using Telbebex.RemotePrintServices.DeviceManager;
-using Telbebex.PrintServiceHost.Util;
-using Telbebex.RemotePrintServices.DataContract;
-using Telbebex.RemotePrintServices.FromUSB;
 
 namespace Telbebex.PrintServiceHost.Common
 {

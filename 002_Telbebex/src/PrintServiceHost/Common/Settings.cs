@@ -9,7 +9,7 @@ using System.Text;
 
 using Telbebex.PrintServiceHost.Converters;
 using Telbebex.PrintServiceHost.Helpers;
-using Telbebex.RemotePrintServices.CommonEnums;
+using static Telbebex.RemotePrintServices.CommonEnums;
 using Telbebex.RemotePrintServices.DeviceManager;
 
 namespace Telbebex.PrintServiceHost.Common
