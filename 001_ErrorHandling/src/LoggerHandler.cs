@@ -24,11 +24,12 @@ namespace ErrorHandling
             StringBuilder sbMessage = new StringBuilder();
             StackTrace st = new StackTrace(serviceException);
 
-            // Picks the first stack frame whose method lives in thisasm. First throws when no
+            // Picks the first stack frame whose method lives in thisasm (frames of dynamic call
+            // sites have no method). First throws when no
             // frame matches, and this runs before the try, so the caller gets that exception and
             // no report.
             String method = st.GetFrames().Select(f => f.GetMethod())
-                              .Where(m => m.Module.Assembly == thisasm)
+                              .Where(m => m != null && m.Module.Assembly == thisasm)
                               .First().Name;
             string buildVersion = string.Empty;
             // The first five characters give the version and the last five give the build, e.g.

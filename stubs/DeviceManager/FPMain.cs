@@ -173,7 +173,7 @@ namespace PrintersDriversLib
 
         private Encoding TextEncoding
         {
-            get { return settings.Encoding == 1 ? System.Text.Encoding.GetEncoding(866) : settings.Encoding == 2 ? System.Text.Encoding.UTF8 : System.Text.Encoding.GetEncoding(1251); }
+            get { return settings.Encoding == 1 ? System.Text.Encoding.GetEncoding(866) : settings.Encoding == 2 ? new UTF8Encoding(false) : System.Text.Encoding.GetEncoding(1251); }
         }
 
         private void Output(string text, bool append)

@@ -346,6 +346,7 @@ namespace Telbebex.RemotePrintServicesHost
             this.tbSum.TabIndex = 9;
             this.tbSum.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.tbSum.Validating += new System.ComponentModel.CancelEventHandler(this.tbSum_Validating);
+            this.tbSum.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.tbSum_KeyPress);
             // 
             // btnPayIn
             // 
