@@ -36,25 +36,26 @@ namespace Tests
         }
 
         /// <summary>
-        /// Runs the action and closes each message box it shows; returns the captions shown.
+        /// Runs the action and closes each message box (or each dialog that fits) that it shows;
+        /// returns the titles of the windows closed.
         /// </summary>
-        public static string Answering(Action action)
+        public static string Answering(Action action, Func<Form, bool> dialog = null)
         {
-            string captions = string.Empty;
+            string titles = string.Empty;
             using (Timer timer = new Timer { Interval = 200 })
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToList())
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(dialog ?? (f => f.GetType().Name.Contains("MessageBox"))).ToList())
                     {
-                        captions += box.Text + ";";
+                        titles += box.Text + ";";
                         box.Close();
                     }
                 };
                 timer.Start();
                 action();
             }
-            return captions;
+            return titles;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -113,8 +114,10 @@ namespace Telbebex.PrintServiceHost.Common
             Attribute attr = TypeDescriptor.GetProperties(GetType())[property].Attributes[typeof(T)];
             // Writes the attribute's private backing field, since these attributes expose their
             // values only as read-only properties; the field name has to match that field exactly.
+            // Mono names these fields otherwise (_value, <Browsable>k__BackingField): each of these
+            // attributes has that one field.
             System.Reflection.FieldInfo field_ref =
-                attr.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+                attr.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) ?? attr.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Single();
             field_ref.SetValue(attr, value);
 
         }
