@@ -147,5 +147,13 @@ namespace Tests
             Assert.Equal(Dictionary.GetResource("mnuSettings") + ";", settings);
             Assert.True(Private<ToolStripMenuItem>("mnuSettings").Enabled);
         }
+
+        [Fact]
+        public void ExitEndsTheProgram()
+        {
+            Private<ToolStripMenuItem>("mnuExit").PerformClick();
+
+            Assert.True(form.IsDisposed);
+        }
     }
 }

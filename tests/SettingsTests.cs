@@ -87,6 +87,31 @@ namespace Tests
         }
 
         [Fact]
+        public void EachConnectionRowIsPassedToTheDriver()
+        {
+            settings.Port = System.IO.Ports.SerialPort.GetPortNames().FirstOrDefault();
+            settings.BaudRate = "19200";
+            settings.IP = "127.0.0.1";
+            settings.IPPort = "4999";
+            settings.User = "operator";
+            settings.Password = "secret";
+            settings.File = Path.Combine(folder, "other.txt");
+            settings.Encoding = TEncoding.UTF8.ToString();
+            settings.UpperCase = Program.Setup.UpperCase.Find(u => u.ID == (int)TUpperCase.Upper).Name;
+
+            dynamic driver = settings.Driver();
+            Assert.Equal(settings.Port, driver.Port == null ? null : (string)driver.Port);
+            Assert.Equal(19200, (int)driver.BaudRate);
+            Assert.Equal("127.0.0.1", (string)driver.IP);
+            Assert.Equal(4999, (int)driver.IPPort);
+            Assert.Equal("operator", (string)driver.Operator);
+            Assert.Equal("secret", (string)driver.Password);
+            Assert.Equal(Path.Combine(folder, "other.txt"), (string)driver.Serial);
+            Assert.Equal((int)TEncoding.UTF8, (int)driver.Encoding);
+            Assert.True((bool)driver.uppercase);
+        }
+
+        [Fact]
         public void UnknownNamesAreIgnored()
         {
             string language = settings.Language;

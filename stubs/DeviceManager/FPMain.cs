@@ -21,7 +21,7 @@ namespace PrintersDriversLib
     {
         public string Name;
         public int DeviceID;
-        public int Port;
+        public string Port;
         public int BaudRate;
         public string IP;
         public int IPPort;
@@ -68,7 +68,7 @@ namespace PrintersDriversLib
             return Device.Models.FirstOrDefault(d => d.ID == id) ?? Device.None;
         }
 
-        public int Port { get { return settings.Port; } set { settings.Port = value; } }
+        public string Port { get { return settings.Port; } set { settings.Port = value; } }
         public int BaudRate { get { return settings.BaudRate; } set { settings.BaudRate = value; } }
         public string IP { get { return settings.IP; } set { settings.IP = value; } }
         public int IPPort { get { return settings.IPPort; } set { settings.IPPort = value; } }
