@@ -21,13 +21,13 @@ namespace PrintersDriversLib
     {
         public string Name;
         public int DeviceID;
-        public string Port;
+        public string Port = string.Empty;
         public int BaudRate;
-        public string IP;
+        public string IP = string.Empty;
         public int IPPort;
-        public string Operator;
-        public string Password;
-        public string Serial;
+        public string Operator = string.Empty;
+        public string Password = string.Empty;
+        public string Serial = string.Empty;
         public int Encoding;
         public bool UpperCase;
         public List<string> Headers = new List<string>();
