@@ -216,7 +216,7 @@ namespace Tests
         {
             Select("DeviceDisplay");
             form.btnTestDeviceManager.PerformClick();
-            Assert.Equal("Test - " + Dictionary.GetResource("strDisplay"), File.ReadAllText(Path.Combine(folder, "display.txt")));
+            Assert.Equal("Test - " + Dictionary.GetResource("strDisplay"), File.ReadAllText(Path.Combine(folder, "display.txt"), System.Text.Encoding.GetEncoding(1251)));
 
             Select("Port");
             form.btnTestDeviceManager.PerformClick();
