@@ -240,6 +240,20 @@ namespace Tests
             Assert.Equal(18444, Program.Setup.Settings.ServicePortHttps);
         }
 
+        [Fact]
+        public void TabMovesToTheNextRowAndShiftTabBack()
+        {
+            PropertyGrid grid = Private<PropertyGrid>("pgSettings");
+            MethodInfo key = typeof(PropertyGrid).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance);
+            Select("Country");
+            GridItem country = grid.SelectedGridItem;
+
+            Assert.True((bool)key.Invoke(grid, new object[] { Keys.Tab }));
+            Assert.Equal("Language", grid.SelectedGridItem.PropertyDescriptor.Name);
+            Assert.True((bool)key.Invoke(grid, new object[] { Keys.Tab | Keys.Shift }));
+            Assert.Same(country, grid.SelectedGridItem);
+        }
+
         private void Select(string property)
         {
             GridItem root = Private<PropertyGrid>("pgSettings").SelectedGridItem;

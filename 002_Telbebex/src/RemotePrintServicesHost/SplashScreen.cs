@@ -50,7 +50,7 @@ namespace Telbebex.RemotePrinter.SplashScreen
             if (splash != null)
             {
                 splash.lblStatus.Text = status;
-                splash.Refresh();
+                splash.lblStatus.Refresh();
             }
         }
 
