@@ -106,6 +106,7 @@ namespace Tests
                     }
 
                     Assert.Contains("Connection OK", test);
+                    Assert.Equal("*", client.ResponseHeaders["Access-Control-Allow-Origin"]);
                     Assert.Contains("<html lang=\"" + code + "\">", client.DownloadString(address + "Help"));
                 }
                 finally

@@ -24,10 +24,9 @@ namespace ErrorHandling
             StringBuilder sbMessage = new StringBuilder();
             StackTrace st = new StackTrace(serviceException);
 
-            // Picks the first stack frame whose method lives in thisasm (frames of dynamic call
-            // sites have no method). First throws when no
-            // frame matches, and this runs before the try, so the caller gets that exception and
-            // no report.
+            // Picks the first stack frame whose method lives in thisasm; frames of dynamic call
+            // sites have no method. First throws when no frame matches, and this runs before the
+            // try, so the caller gets that exception and no report.
             String method = st.GetFrames().Select(f => f.GetMethod())
                               .Where(m => m != null && m.Module.Assembly == thisasm)
                               .First().Name;
