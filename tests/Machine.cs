@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Telbebex.RemotePrintServices.DeviceManager;
@@ -33,6 +34,14 @@ namespace Tests
             Interaction.CallByName(manager.Driver, "Device", CallType.Let, manager.Driver.FindDeviceByID(model));
             Interaction.CallByName(manager.Driver, "Serial", CallType.Let, file);
             manager.SaveSettings();
+        }
+
+        /// <summary>
+        /// A private field of a form or of the settings.
+        /// </summary>
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
         /// <summary>

@@ -41,7 +41,7 @@ namespace Tests
 
         private T Private<T>(string name)
         {
-            return (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return Machine.Field<T>(form, name);
         }
 
         private static void Raise(Control control, string method, EventArgs e)

@@ -53,7 +53,7 @@ namespace Tests
 
         private T Private<T>(string name)
         {
-            return (T)typeof(SettingsForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            return Machine.Field<T>(form, name);
         }
 
         private string Save()
@@ -285,7 +285,7 @@ namespace Tests
         /// </summary>
         public static dynamic Driver(this Settings settings)
         {
-            return ((PrintersDeviceManager)typeof(Settings).GetField("printManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(settings)).Driver;
+            return Machine.Field<PrintersDeviceManager>(settings, "printManager").Driver;
         }
     }
 }

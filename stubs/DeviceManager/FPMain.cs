@@ -203,6 +203,11 @@ namespace PrintersDriversLib
             File.AppendAllText(JournalPath, string.Format(Invariant, "{0};{1};{2};{3}\n", kind, number, DateTime.Now.ToOADate(), sum));
         }
 
+        private static DateTime Date(string[] entry)
+        {
+            return DateTime.FromOADate(double.Parse(entry[2], Invariant));
+        }
+
         private static double Sum(IEnumerable<string[]> entries)
         {
             return Math.Round(entries.Sum(e => double.Parse(e[3], Invariant)), 2);
@@ -227,7 +232,7 @@ namespace PrintersDriversLib
             get
             {
                 string[] last = IsFiscal ? Journal.LastOrDefault(e => e[0] == "R") : null;
-                return last == null ? DateTime.MinValue : DateTime.FromOADate(double.Parse(last[2], Invariant));
+                return last == null ? DateTime.MinValue : Date(last);
             }
         }
 
@@ -313,7 +318,7 @@ namespace PrintersDriversLib
                 case 4:
                     DateTime start = string.IsNullOrWhiteSpace(from) ? DateTime.MinValue : DateTime.Parse(from);
                     DateTime end = string.IsNullOrWhiteSpace(to) ? DateTime.MaxValue : DateTime.Parse(to);
-                    receipts = journal.Where(e => e[0] == "R" && DateTime.FromOADate(double.Parse(e[2], Invariant)) >= start && DateTime.FromOADate(double.Parse(e[2], Invariant)) <= end).ToList();
+                    receipts = journal.Where(e => e[0] == "R" && Date(e) >= start && Date(e) <= end).ToList();
                     title = string.Format("REPORT BY DATE {0} - {1}", from, to);
                     break;
                 case 5:
@@ -333,7 +338,7 @@ namespace PrintersDriversLib
             {
                 foreach (string[] e in receipts)
                 {
-                    text.AppendFormat(Invariant, "RECEIPT {0} {1:yyyy-MM-dd HH:mm} {2}\n", e[1], DateTime.FromOADate(double.Parse(e[2], Invariant)), e[3]);
+                    text.AppendFormat(Invariant, "RECEIPT {0} {1:yyyy-MM-dd HH:mm} {2}\n", e[1], Date(e), e[3]);
                 }
             }
             if (report <= 1)
