@@ -304,6 +304,7 @@ namespace PrintersDriversLib
             }
             List<string[]> journal = Journal;
             List<string[]> sinceZ = journal.Skip(journal.FindLastIndex(e => e[0] == "Z") + 1).ToList();
+            int zNumber = journal.Count(e => e[0] == "Z") + 1;
             List<string[]> receipts;
             string title;
             switch (report)
@@ -312,7 +313,7 @@ namespace PrintersDriversLib
                 case 1:
                 case 2:
                     receipts = sinceZ.Where(e => e[0] == "R").ToList();
-                    title = report == 0 ? "X REPORT" : report == 1 ? string.Format("Z REPORT {0}", journal.Count(e => e[0] == "Z") + 1) : "ELECTRONIC JOURNAL";
+                    title = report == 0 ? "X REPORT" : report == 1 ? string.Format("Z REPORT {0}", zNumber) : "ELECTRONIC JOURNAL";
                     break;
                 case 3:
                 case 4:
@@ -348,7 +349,7 @@ namespace PrintersDriversLib
             text.AppendFormat(Invariant, "RECEIPTS {0}\nTOTAL {1:0.00}\n", receipts.Count, total);
             if (report == 1)
             {
-                AddToJournal("Z", journal.Count(e => e[0] == "Z") + 1, total);
+                AddToJournal("Z", zNumber, total);
             }
             Output(text + "----------------------------------------\n", true);
             return total;
@@ -356,14 +357,18 @@ namespace PrintersDriversLib
 
         public void PayIn(double sum)
         {
-            AddToJournal("I", 0, sum);
-            Output(string.Format(Invariant, "PAY IN {0:0.00}\n----------------------------------------\n", sum), true);
+            CashOperation("I", "PAY IN", sum);
         }
 
         public void PayOut(double sum)
         {
-            AddToJournal("O", 0, sum);
-            Output(string.Format(Invariant, "PAY OUT {0:0.00}\n----------------------------------------\n", sum), true);
+            CashOperation("O", "PAY OUT", sum);
+        }
+
+        private void CashOperation(string kind, string title, double sum)
+        {
+            AddToJournal(kind, 0, sum);
+            Output(string.Format(Invariant, "{0} {1:0.00}\n----------------------------------------\n", title, sum), true);
         }
 
         #endregion
