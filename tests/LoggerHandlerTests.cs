@@ -52,11 +52,13 @@ namespace Tests
         }
 
         [Fact]
-        public void ErrorReportNeedsAFrameOfTheGivenAssembly()
+        public void ErrorReportIsMadeWithoutAFrameOfTheGivenAssemblyAndForAShortVersion()
         {
             Exception error = Thrown();
 
-            Assert.Throws<InvalidOperationException>(() => LoggerHandler.CreateErrorMessage(error, thisasm: typeof(LoggerHandler).Assembly));
+            Assert.NotEmpty(LoggerHandler.CreateErrorMessage(error, thisasm: typeof(LoggerHandler).Assembly));
+            Assert.NotEmpty(LoggerHandler.CreateErrorMessage(new Exception("never thrown")));
+            Assert.NotEmpty(LoggerHandler.CreateErrorMessage(error, "", "", "", Assembly.GetExecutingAssembly(), "1.0"));
         }
 
         [Fact]
@@ -68,6 +70,8 @@ namespace Tests
 
             LoggerHandler.SaveLastRequest("127.0.0.1", "Test", "a=1", "1.0.0.0");
             LoggerHandler.SaveLastResponce("Test", "OK", "1.0.0.0");
+            LoggerHandler.SaveLastRequest("127.0.0.1", "Test", "a=1", "1.0");
+            LoggerHandler.SaveLastResponce("Test", "OK", "1.0");
 
             // Here the system name cannot be read, and the catch keeps what it writes out.
             Assert.Equal(length, new FileInfo(log).Length);

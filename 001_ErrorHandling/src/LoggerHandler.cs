@@ -25,27 +25,25 @@ namespace ErrorHandling
             StackTrace st = new StackTrace(serviceException);
 
             // Picks the first stack frame whose method lives in thisasm; frames of dynamic call
-            // sites have no method. First throws when no frame matches, and this runs before the
-            // try, so the caller gets that exception and no report.
-            String method = st.GetFrames().Select(f => f.GetMethod())
+            // sites have no method. With no such frame (or no frames) the method name stays empty.
+            String method = (st.GetFrames() ?? new StackFrame[0]).Select(f => f.GetMethod())
                               .Where(m => m != null && m.Module.Assembly == thisasm)
-                              .First().Name;
+                              .FirstOrDefault()?.Name;
             string buildVersion = string.Empty;
             // The first five characters give the version and the last five give the build, e.g.
-            // "1.2.3.45678" gives "1.2.3" and "45678". A version that is not blank must be at
-            // least five characters long, because Substring runs outside the try.
+            // "1.2.3.45678" gives "1.2.3" and "45678". A shorter version is used whole for both.
             string versions = version.Truncate(5);
             if (!string.IsNullOrWhiteSpace(version))
             {
-                buildVersion = version.Substring(version.Length - 5);
+                buildVersion = version.Substring(Math.Max(0, version.Length - 5));
             }
             try
             {
                 sbMessage.Append(string.Format("User OS Version: {0} \r\n", GetOSFriendlyName()));
                 sbMessage.AppendLine(string.Format("Date Time: {0}", DateTime.Now));
                 sbMessage.AppendLine(string.Format("Build Version: {0} (Build {1})", versions, buildVersion));
-                // A null mod throws here. The catch below then returns the lines built so far.
-                sbMessage.AppendLine(string.Format("Module name: {0}", mod.Name));
+                // A null mod leaves the module name empty.
+                sbMessage.AppendLine(string.Format("Module name: {0}", mod?.Name));
                 sbMessage.AppendLine(string.Format("Method name: {0}", method));
                 sbMessage.AppendLine("The exception is:-");
                 sbMessage.AppendLine(string.Format("Exception Name: {0}", serviceException.Message));
@@ -97,7 +95,7 @@ namespace ErrorHandling
             string versions = version.Truncate(5);
             if (!string.IsNullOrWhiteSpace(version))
             {
-                buildVersion = version.Substring(version.Length - 5);
+                buildVersion = version.Substring(Math.Max(0, version.Length - 5));
             }
             try
             {
@@ -124,7 +122,7 @@ namespace ErrorHandling
             string versions = version.Truncate(5);
             if (!string.IsNullOrWhiteSpace(version))
             {
-                buildVersion = version.Substring(version.Length - 5);
+                buildVersion = version.Substring(Math.Max(0, version.Length - 5));
             }
             try
             {
@@ -146,11 +144,17 @@ namespace ErrorHandling
         {
             string result = string.Empty;
             // Only the first row's Caption is used. With no rows the result stays empty.
-            ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem");
-            foreach (ManagementObject os in searcher.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem"))
+            using (ManagementObjectCollection operatingSystems = searcher.Get())
             {
-                result = os["Caption"].ToString();
-                break;
+                foreach (ManagementObject os in operatingSystems)
+                {
+                    using (os)
+                    {
+                        result = os["Caption"].ToString();
+                        break;
+                    }
+                }
             }
             return result;
         }
@@ -229,7 +233,9 @@ namespace ErrorHandling
             int lineNumber = 0;
             try
             {
-                lineNumber = Convert.ToInt32(e.StackTrace.Substring(e.StackTrace.LastIndexOf(":line") + 5));
+                // The first frame with a line number is where the exception was thrown.
+                string line = e.StackTrace.Substring(e.StackTrace.IndexOf(":line") + 5);
+                lineNumber = Convert.ToInt32(line.Split('\r', '\n')[0]);
             }
             catch { }
             return lineNumber;
