@@ -50,6 +50,20 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAdvanceInASaleIsPaidOnceInItsOwnSlot()
+        {
+            string file = Device(new PrintersDeviceManager(TCountry.Bulgaria), 1, "printer.txt");
+            Receipt receipt = Sale();
+            receipt.Payment = new ReceiptPayment { Cash = 8, Advanced = 2 };
+
+            Assert.True(new PrintersDeviceManager(TCountry.Bulgaria).PrintReceipt(receipt));
+
+            string text = File.ReadAllText(file);
+            Assert.Contains("ADVANCE 2.00", text);
+            Assert.DoesNotContain("CASH 2.00", text);
+        }
+
+        [Fact]
         public void ItemsThatMakeTheTotalGetNoAddition()
         {
             string file = Device(new PrintersDeviceManager(TCountry.Bulgaria), 1, "printer.txt");
@@ -117,6 +131,10 @@ namespace Tests
 
             display.Clear();
             Assert.Equal(string.Empty, File.ReadAllText(file));
+
+            // After Clear the same text is sent again.
+            display.SendText(new string('a', 20) + new string('b', 25));
+            Assert.Equal(new string('a', 20) + "\r\n" + new string('b', 20), File.ReadAllText(file));
         }
 
         [Fact]

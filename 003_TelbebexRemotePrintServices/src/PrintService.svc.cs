@@ -423,10 +423,11 @@ namespace Telbebex.RemotePrintServices
                 string startupPath = string.Format(Application.StartupPath+ "\\Documentation\\{0}\\", Language == TLanguages.BulgarianLanguage ? "bg" : "en");
                 string fileName = string.Format("{0}{1}.html", startupPath, htmlfile);
                 
-                thefile = new FileStream(fileName, FileMode.Open);
+                thefile = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
             }
             catch (Exception)
             {
+                WebOperationContext.Current.OutgoingResponse.SetStatusAsNotFound();
             }
             WebOperationContext.Current.OutgoingResponse.ContentType = "text/html";
             return thefile;

@@ -35,8 +35,8 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                     }
                     if (!text.Equals(antiFlicker))
                     {
-                        antiFlicker = text;
                         driver.DisplaySetText(text);
+                        antiFlicker = text;
                     }
                 }
                 catch (Exception ex)
@@ -54,6 +54,7 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                 try
                 {
                     driver.DisplayClearText();
+                    antiFlicker = null;
                 }
                 catch (Exception ex)
                 {

@@ -81,9 +81,11 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                 count = 0;
 
                 driver.ReceiptAddPayment(receipt.Payment.Cash, count,false);
-                // A positive advance is registered in slot 0 alongside cash.
-                if (receipt.Payment.Advanced > 0)
-                    driver.ReceiptAddPayment(receipt.Payment.Advanced, count, false);
+                // In an advance-payment operation a positive advance is registered in slot 0
+                // alongside cash.
+                if (operType == OperType.AdvancePayment)
+                    if (receipt.Payment.Advanced > 0)
+                        driver.ReceiptAddPayment(receipt.Payment.Advanced, count, false);
                 count++;
                 driver.ReceiptAddPayment(receipt.Payment.Card, count, false);
                 count++;
@@ -91,8 +93,8 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                 count++;
                 driver.ReceiptAddPayment(receipt.Payment.Voucher, count, false);
                 count++;
-                // Outside advance-payment operations, the advance is registered again in slot 4
-                // with the last flag set.
+                // Outside advance-payment operations, the advance is registered in slot 4 with the
+                // last flag set.
                 if (operType != OperType.AdvancePayment)
                     if (receipt.Payment.Advanced > 0)
                         driver.ReceiptAddPayment(receipt.Payment.Advanced, count, true);
