@@ -86,6 +86,13 @@ namespace Tests
             Assert.Contains(form.btnPayIn.Text, Log);
             Assert.Contains("Total:        " + 12.5, Log);
             Assert.Equal(0d.ToString("N2"), form.tbSum.Text);
+
+            // A sum of a thousand or more, as the box shows it when it is left.
+            form.tbSum.Text = "1234";
+            Raise(form.tbSum, "OnValidating", new CancelEventArgs());
+            form.btnPayIn.PerformClick();
+
+            Assert.Contains("PAY IN 1234.00", File.ReadAllText(printerFile));
         }
 
         [Fact]
@@ -113,6 +120,13 @@ namespace Tests
             Assert.Equal(string.Empty, Log);
             Raise(form, "OnKeyDown", new KeyEventArgs(Keys.Z));
             Assert.Contains("Receipt Type: " + Dictionary.GetResource("btnZReport"), Log);
+
+            // Letters typed into a text box are no shortcuts.
+            form.ActiveControl = form.tbPeriodStart;
+            Raise(form, "OnKeyDown", new KeyEventArgs(Keys.F));
+            Raise(form, "OnKeyDown", new KeyEventArgs(Keys.X));
+            Assert.DoesNotContain(Dictionary.GetResource("btnXReport"), Log);
+            Assert.Contains(Dictionary.GetResource("btnZReport"), Log);
             Assert.True(form.Visible);
             Raise(form, "OnKeyDown", new KeyEventArgs(Keys.Escape));
             Assert.False(form.Visible);

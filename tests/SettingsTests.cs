@@ -112,6 +112,39 @@ namespace Tests
         }
 
         [Fact]
+        public void EachDeviceShowsItsOwnPortAndNotOneWhoseNameHoldsIt()
+        {
+            // Serial ports as Mono lists them: the files /dev/ttyS*.
+            string[] ports = { "/dev/ttyS71", "/dev/ttyS710" };
+            try
+            {
+                foreach (string port in ports)
+                {
+                    File.WriteAllText(port, string.Empty);
+                }
+                foreach (DriverDeviceManager manager in new DriverDeviceManager[] { new PrintersDeviceManager(TCountry.Bulgaria), new DisplaysDeviceManager(TCountry.Bulgaria), new ScalesDeviceManager(TCountry.Bulgaria) })
+                {
+                    Microsoft.VisualBasic.Interaction.CallByName(manager.Driver, "Port", Microsoft.VisualBasic.CallType.Let, ports[0]);
+                    manager.SaveSettings();
+                }
+
+                form.Dispose();
+                Open();
+
+                Assert.Equal(ports[0], settings.Port);
+                Assert.Equal(ports[0], settings.DisplayPort);
+                Assert.Equal(ports[0], settings.ScalePort);
+            }
+            finally
+            {
+                foreach (string port in ports)
+                {
+                    File.Delete(port);
+                }
+            }
+        }
+
+        [Fact]
         public void UnknownNamesAreIgnored()
         {
             string language = settings.Language;
@@ -137,21 +170,28 @@ namespace Tests
             header2.SetValue(settings, "Main street 1");
 
             Assert.Equal("Main street 1", (string)settings.Driver().GetHeaderLine(1));
+
+            header2.SetValue(settings, null);
+
+            Assert.Equal(string.Empty, (string)settings.Driver().GetHeaderLine(1));
         }
 
         [Theory]
-        [InlineData("abc", "invalidPort")]
-        [InlineData("7999", "invalidPort")]
-        [InlineData("8443", "samePortsError")]
-        public void BadPortsWarnAndSaveNothing(string port, string warning)
+        [InlineData("abc", "8443", "invalidPort")]
+        [InlineData("7999", "8443", "invalidPort")]
+        [InlineData("8443", "8443", "samePortsError")]
+        [InlineData("8080", "8080", "samePortsError")]
+        public void BadPortsWarnAndSaveNothing(string port, string httpsPort, string warning)
         {
-            form.tbHttps.Text = "8443";
+            form.tbHttps.Text = httpsPort;
             form.tbHttp.Text = port;
 
             Assert.Equal(Dictionary.GetResource("strAttention") + ";", Save());
 
             Assert.Equal("8080", form.tbHttp.Text);
+            Assert.Equal("8443", form.tbHttps.Text);
             Assert.Equal(8080, Program.Setup.Settings.ServicePortHttp);
+            Assert.Equal(8443, Program.Setup.Settings.ServicePortHttps);
             Assert.Null(restart);
             Assert.NotEmpty(Dictionary.GetResource(warning));
         }
@@ -219,6 +259,12 @@ namespace Tests
             Assert.Equal("Test - " + Dictionary.GetResource("strDisplay"), File.ReadAllText(Path.Combine(folder, "display.txt"), System.Text.Encoding.GetEncoding(1251)));
 
             Select("Port");
+            form.btnTestDeviceManager.PerformClick();
+            Assert.Contains("TOTAL 0.30", File.ReadAllText(Path.Combine(folder, "printer.txt")));
+
+            // A category row prints the test receipt too.
+            File.Delete(Path.Combine(folder, "printer.txt"));
+            Private<PropertyGrid>("pgSettings").SelectedGridItem.Parent.Select();
             form.btnTestDeviceManager.PerformClick();
             Assert.Contains("TOTAL 0.30", File.ReadAllText(Path.Combine(folder, "printer.txt")));
         }

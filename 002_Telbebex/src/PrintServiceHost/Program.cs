@@ -32,6 +32,9 @@ namespace Telbebex.PrintServiceHost
         private static void Main(string[] args)
         {
             Setup.Load();
+            // An instance that is still closing, as after a restart, is given five seconds to exit.
+            for (int wait = 0; wait < 20 && Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1; wait++)
+                Thread.Sleep(250);
             if (Process.GetProcessesByName(Process.GetCurrentProcess().ProcessName).Length > 1)
             {
                 MessageBox.Show(

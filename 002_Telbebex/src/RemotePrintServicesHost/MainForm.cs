@@ -88,9 +88,12 @@ namespace Telbebex.RemotePrintServicesHost
         }
         /// <summary>
         /// KeyPreview is on, so these keys arrive here before the focused control sees them.
+        /// Letters typed into an editable text box are left to it.
         /// </summary>
         private void MainForm_KeyDown(object sender, KeyEventArgs e)
         {
+            if (ActiveControl is TextBox box && !box.ReadOnly && e.KeyCode != Keys.Enter && e.KeyCode != Keys.Escape)
+                return;
             switch (e.KeyCode)
             {
                 case Keys.Enter:
@@ -228,8 +231,8 @@ namespace Telbebex.RemotePrintServicesHost
         private void tbSum_Leave(object sender, EventArgs e)
         {
             // Empty or dot-only text such as "." or ".." becomes "0". Text that parses is then
-            // reformatted with two decimals, so "3" becomes "3.00" in a culture that uses '.' as
-            // the separator.
+            // reformatted with two decimals and no group separator, so "3" becomes "3.00" in a
+            // culture that uses '.' as the separator and Conversion.Val reads "1234.00" whole.
             if (tbSum.Text.Trim(new char[] { '.' }).Equals(string.Empty))
             {
                 tbSum.Text = "0";
@@ -237,7 +240,7 @@ namespace Telbebex.RemotePrintServicesHost
 
             double sum;
             if (double.TryParse(tbSum.Text, out sum))
-            { tbSum.Text = Convert.ToDouble(tbSum.Text).ToString("N2"); }
+            { tbSum.Text = Convert.ToDouble(tbSum.Text).ToString("F2"); }
         }
         private void mnuExit_Click(object sender, EventArgs e)
         {
@@ -478,7 +481,7 @@ namespace Telbebex.RemotePrintServicesHost
 
             double sum;
             if (double.TryParse(tbSum.Text, out sum))
-            { tbSum.Text = Convert.ToDouble(tbSum.Text).ToString("N2"); }
+            { tbSum.Text = Convert.ToDouble(tbSum.Text).ToString("F2"); }
         }
 
         private void PrintReport(TReports reportType, ReceiptTypes receiptType)

@@ -174,9 +174,9 @@ namespace Telbebex.RemotePrintServicesHost
         /// <param name="e">The event arguments.</param>
         private void btnTestDeviceManager_Click(object sender, EventArgs e)
         {
-            // A category row has no PropertyDescriptor, so a property row must be selected. Any
-            // property other than the display or scale device prints a test receipt.
-            switch (this.pgSettings.SelectedGridItem.PropertyDescriptor.Name.ToLowerInvariant())
+            // Any row other than the display or scale device, a category row or no row included,
+            // prints a test receipt.
+            switch (this.pgSettings.SelectedGridItem?.PropertyDescriptor?.Name.ToLowerInvariant())
             {
                 case "devicedisplay":
                     displayManager.SendText("Test - " + Dictionary.GetResource("strDisplay"));
@@ -197,9 +197,6 @@ namespace Telbebex.RemotePrintServicesHost
         /// <param name="e">The event arguments.</param>
         private void btnSaveSettings_Click(object sender, EventArgs e)
         {
-            // The autorun task is updated before the ports are parsed, so it changes even when a
-            // bad port stops the save below.
-            UpdateTask(string.Format("{0} autorun", ProductIdentifiers.ProductName), chbAutoStart.Checked);
             // Check if there is restart and finally activate needRestart delegate method
             bool isRestart = false;
 
@@ -259,12 +256,23 @@ namespace Telbebex.RemotePrintServicesHost
                     return;
                 }
 
+                if (httpPort == httpsPort)
+                {
+                    MessageBox.Show(Dictionary.GetResource("samePortsError"), Dictionary.GetResource("strAttention"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    this.tbHttps.Text = Program.Setup.Settings.ServicePortHttps.ToString();
+                    return;
+                }
+
                 Program.Setup.Settings.ServicePortHttps = httpsPort;
                 // The binding uses the port that was just stored, so it must follow the assignment
                 // above.
                 this.BindSSlCertificateToNewPort();
                 isRestart = true;
             }
+
+            // The autorun task is updated only after the ports have passed, so a rejected save
+            // leaves it as it was.
+            UpdateTask(string.Format("{0} autorun", ProductIdentifiers.ProductName), chbAutoStart.Checked);
 
             // Save the settings
             Program.Setup.Save();

@@ -128,12 +128,12 @@ namespace Telbebex.PrintServiceHost.CertificateService
         }
 
         /// <summary>
-        /// Looks in the current user's Root store, not in My where AddCertToStore writes. An empty
-        /// result returns false.
+        /// Looks in the current user's My store, where AddCertToStore writes. An empty result
+        /// returns false.
         /// </summary>
         public bool CheckForExistingCertificate(string thumbprint)
         {
-            X509Store store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+            X509Store store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             try
             {
                 store.Open(OpenFlags.ReadOnly);
@@ -384,7 +384,7 @@ namespace Telbebex.PrintServiceHost.CertificateService
             // back to this same certificate.
             AuthorityKeyIdentifier authorityKeyIdentifier = new AuthorityKeyIdentifier(
                                                                                         SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(issuerKeyPair.Public),
-                                                                                        new GeneralNames(new GeneralName(GeneralName.IPAddress, issuerDN)),
+                                                                                        new GeneralNames(new GeneralName(GeneralName.DirectoryName, issuerDN)),
                                                                                         issuerSerialNumber);
 
             certificateGenerator.AddExtension(

@@ -196,7 +196,7 @@ namespace Telbebex.PrintServiceHost.Common
 				customFieldValues[fieldName] = value;
 				// Setting a value also writes its text into the template line of the same field
 				// name.
-				SetTemplateLineValueInternal(fieldName, value.ToString());
+				SetTemplateLineValueInternal(fieldName, Convert.ToString(value));
 			}
 		}
 		#endregion

@@ -17,10 +17,10 @@ namespace Telbebex.PrintServiceHost.Common
         /// </summary>
         private void InitializePrinterProperties()
         {
-            // Port is matched by substring, so driver port 1 picks the first name containing "1",
-            // which may be COM10 rather than COM1; no match leaves null.
+            // The port name without "COM" must equal the driver's port, as the Port setter stores
+            // it, so driver port 1 picks COM1 and not COM10; no match leaves null.
             if (SerialPort.GetPortNames().Count() > 0)
-                port = SerialPort.GetPortNames().ToList().Find(name => name.Contains(Convert.ToString(((DriverDeviceManager)printManager).Driver.Port)));
+                port = SerialPort.GetPortNames().ToList().Find(name => name.Replace("COM", string.Empty) == Convert.ToString(((DriverDeviceManager)printManager).Driver.Port));
             // Baud rate is copied only when TBaudRates defines it; otherwise the previous value
             // stays.
             if (Enum.IsDefined(typeof(TBaudRates), (TBaudRates)(((DriverDeviceManager)printManager).Driver.BaudRate)))

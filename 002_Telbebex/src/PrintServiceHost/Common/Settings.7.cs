@@ -16,7 +16,7 @@ namespace Telbebex.PrintServiceHost.Common
         private void InitializeScaleProperties()
         {
             if(SerialPort.GetPortNames().Count() > 0)
-                scalePort = SerialPort.GetPortNames().ToList().Find(a => a.Contains(Convert.ToString(scalesManager.Driver.Port)));
+                scalePort = SerialPort.GetPortNames().ToList().Find(a => a.Replace("COM", string.Empty) == Convert.ToString(scalesManager.Driver.Port));
 
             // Looks up a baud label only for rates defined in TBaudRates, so an unlisted rate
             // leaves the previous label.
