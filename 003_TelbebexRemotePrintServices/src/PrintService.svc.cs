@@ -423,7 +423,7 @@ namespace Telbebex.RemotePrintServices
                 string startupPath = string.Format(Application.StartupPath+ "\\Documentation\\{0}\\", Language == TLanguages.BulgarianLanguage ? "bg" : "en");
                 string fileName = string.Format("{0}{1}.html", startupPath, htmlfile);
                 
-                thefile = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read);
+                thefile = new FileStream(fileName, FileMode.Open);
             }
             catch (Exception)
             {

@@ -213,11 +213,6 @@ namespace Telbebex.RemotePrintServicesHost
                 return;
             }
 
-            // Save driversettings
-            printManager.SaveSettings();
-            displayManager.SaveSettings();
-            scaleManager.SaveSettings();
-
             // Save host IP address
             if (Program.Setup.Settings.ServiceIP != this.cbHostIP.SelectedItem.ToString())
             {
@@ -270,8 +265,13 @@ namespace Telbebex.RemotePrintServicesHost
                 isRestart = true;
             }
 
-            // The autorun task is updated only after the ports have passed, so a rejected save
-            // leaves it as it was.
+            // Save driversettings
+            printManager.SaveSettings();
+            displayManager.SaveSettings();
+            scaleManager.SaveSettings();
+
+            // The driver settings and the autorun task are saved only after the ports have
+            // passed, so a rejected save leaves them as they were.
             UpdateTask(string.Format("{0} autorun", ProductIdentifiers.ProductName), chbAutoStart.Checked);
 
             // Save the settings
