@@ -4,8 +4,8 @@ set -e
 cd "$(dirname "$0")"
 export PATH="$PWD/stubs:$PATH" MONO_IOMAP=all
 mkdir -p /etc/mono/registry/LocalMachine/software/microsoft/windows/currentversion/run
-dotnet build 002_Telbebex/Telbebex.csproj -v q -nologo
-cd 002_Telbebex/bin/Debug/net48
+dotnet build Telbebex/Telbebex.csproj -v q -nologo
+cd Telbebex/bin/Debug/net48
 # Mono names other processes after their runtime's file: a copy of it named after the program lets
 # the program's single-instance check see an instance that is already running.
 runtime="$(readlink -f "$(command -v mono)")"
