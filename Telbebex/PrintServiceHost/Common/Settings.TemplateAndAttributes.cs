@@ -1,127 +1,126 @@
-using static Telbebex.RemotePrintServices.CommonEnums;
-using Telbebex.RemotePrintServices.DeviceManager;
 using System;
 using System.Linq;
-using System.Text;
+using System.ComponentModel;
 using System.Windows.Forms;
+using Microsoft.Win32;
+using Telbebex.RemotePrintServices;
+using Telbebex.RemotePrintServices.DeviceManager;
+using System.Reflection;
+using ErrorHandling;
 
 namespace Telbebex.PrintServiceHost.Common
 {
     public partial class Settings
     {
         /// <summary>
-        /// Shows or hides each connection field in the settings grid by whether the selected
-        /// printer, display or scale driver lists the matching tag in its ActiveProperties text, so
-        /// a change of driver must be followed by a call here.
+        /// Copies the selected template's four line groups onto the printer driver, replacing what
+        /// the driver held before.
         /// </summary>
-        private void VisualizeActiveProperties()
+        private void ApplySelectedTemplate()
         {
-            
-            // The match is a plain substring search for the tag with its angle brackets, so "<IP>"
-            // does not match "<IPPort>" and each tag is tested on its own.
-            string resource = printManager.Driver.ActiveProperties;
-            SetAttributeBrowsable("Port", resource.IndexOf("<Port>") >= 0);
-            SetAttributeBrowsable("BaudRate", resource.IndexOf("<BaudRate>") >= 0);
-            SetAttributeBrowsable("IP", resource.IndexOf("<IP>") >= 0);
-            SetAttributeBrowsable("IPPort", resource.IndexOf("<IPPort>") >= 0);
-            // The User field is driven by the "<Operator>" tag, not a "<User>" tag; the same holds
-            // for DisplayUser and ScaleUser.
-            SetAttributeBrowsable("User", resource.IndexOf("<Operator>") >= 0);
-            SetAttributeBrowsable("Password", resource.IndexOf("<Password>") >= 0);
-            SetAttributeBrowsable("Serial", resource.IndexOf("<Serial>") >= 0);
-            SetAttributeBrowsable("Printer", resource.IndexOf("<Printer>") >= 0);
-            SetAttributeBrowsable("File", resource.IndexOf("<File>") >= 0);
-            SetAttributeBrowsable("Encoding", resource.IndexOf("<Encoding>") >= 0);
-            SetAttributeBrowsable("UpperCase", resource.IndexOf("<UpperCase>") >= 0);
-            // Only the printer has a Template field, and it keys on the plural "<Templates>" tag.
-            SetAttributeBrowsable("Template", resource.IndexOf("<Templates>") >= 0);
+            int numberOfHeaderLines, numberOfFooterLines;
+            int totallines, lunesSaft;
 
-            resource = displaysManager.Driver.ActiveProperties;
-            SetAttributeBrowsable("DisplayPort", resource.IndexOf("<Port>") >= 0);
-            SetAttributeBrowsable("DisplayBaudRate", resource.IndexOf("<BaudRate>") >= 0);
-            SetAttributeBrowsable("DisplayIP", resource.IndexOf("<IP>") >= 0);
-            SetAttributeBrowsable("DisplayIPPort", resource.IndexOf("<IPPort>") >= 0);
-            SetAttributeBrowsable("DisplayUser", resource.IndexOf("<Operator>") >= 0);
-            SetAttributeBrowsable("DisplayPassword", resource.IndexOf("<Password>") >= 0);
-            SetAttributeBrowsable("DisplaySerial", resource.IndexOf("<Serial>") >= 0);
-            SetAttributeBrowsable("DisplayFile", resource.IndexOf("<File>") >= 0);
-            SetAttributeBrowsable("DisplayEncoding", resource.IndexOf("<Encoding>") >= 0);
-            SetAttributeBrowsable("DisplayUpperCase", resource.IndexOf("<UpperCase>") >= 0);
+            numberOfHeaderLines = Program.Setup.FPTemplates.HeadersCount(template.ID);
+            lunesSaft = Program.Setup.FPTemplates.DetailsCount(template.ID);
+            totallines = Program.Setup.FPTemplates.TotalsCount(template.ID);
+            numberOfFooterLines = Program.Setup.FPTemplates.FootersCount(template.ID);
+            // Each count is set on the driver before its lines, so every index from 0 to count
+            // minus 1 is valid when SetHeaderLine and the others run. A count of zero skips the
+            // loop.
+            printManager.Driver.Headers = numberOfHeaderLines;
+            for (int i = 0; i < numberOfHeaderLines; i++)
+            {
+                string headerLine = Program.Setup.FPTemplates.HeaderLine(template.ID, i);
+                // Leading and trailing whitespace is trimmed from each stored line before it goes
+                // to the driver.
+                printManager.Driver.SetHeaderLine(i, headerLine.Trim());
+            }
+            printManager.Driver.Footers = numberOfFooterLines;
+            for (int i = 0; i < numberOfFooterLines; i++)
+            {
+                string footerLine = Program.Setup.FPTemplates.FooterLine(template.ID, i);
+                printManager.Driver.SetFooterLine(i, footerLine.Trim());
+            }
+            printManager.Driver.Details = lunesSaft;
+            for (int i = 0; i < lunesSaft; i++)
+            {
+                string detailLine = Program.Setup.FPTemplates.DetailLine(template.ID, i);
+                printManager.Driver.SetDetailLine(i, detailLine.Trim());
+            }
+            printManager.Driver.Totals = totallines;
+            for (int i = 0; i < totallines; i++)
+            {
+                string TotalLine = Program.Setup.FPTemplates.TotalLine(template.ID, i);
+                printManager.Driver.SetTotalLine(i, TotalLine.Trim());
+            }
 
-            resource = scalesManager.Driver.ActiveProperties;
-            SetAttributeBrowsable("ScalePort", resource.IndexOf("<Port>") >= 0);
-            SetAttributeBrowsable("ScaleBaudRate", resource.IndexOf("<BaudRate>") >= 0);
-            SetAttributeBrowsable("ScaleIP", resource.IndexOf("<IP>") >= 0);
-            SetAttributeBrowsable("ScaleIPPort", resource.IndexOf("<IPPort>") >= 0);
-            SetAttributeBrowsable("ScaleUser", resource.IndexOf("<Operator>") >= 0);
-            SetAttributeBrowsable("ScalePassword", resource.IndexOf("<Password>") >= 0);
-            SetAttributeBrowsable("ScaleSerial", resource.IndexOf("<Serial>") >= 0);
-            SetAttributeBrowsable("ScaleFile", resource.IndexOf("<File>") >= 0);
-            SetAttributeBrowsable("ScaleEncoding", resource.IndexOf("<Encoding>") >= 0);
-            SetAttributeBrowsable("ScaleUpperCase", resource.IndexOf("<UpperCase>") >= 0);
+
+            // Runs only after all four groups are copied, so it sees the driver's new line sets.
+            InitializeTemplateLines();
         }
 
         /// <summary>
-        /// Stores a changed receipt line and pushes it to the printer driver; an unchanged value
-        /// sends nothing to the driver.
+        /// Set a property's browsable attribute
         /// </summary>
-        private void SetTemplateLineValueInternal(String fieldName, String value)
+        /// <param name="property">Specifies the property to set</param>
+        /// <param name="value">Specifies a new value for the browsable attribute</param>
+        private void SetAttributeBrowsable(string property, bool value)
         {
-            
-            // FirstOrDefault returns null when no field has this name, and the next line then
-            // throws.
-            TemplateLineField field = (TemplateLineField)this.Customfileds.Where(f=>f.Name == fieldName).FirstOrDefault();
-            if (field.Value.ToString() != value)
-            {
-                field.Value = value;
-                // Index is passed unchanged to the driver method for the field's section; a line
-                // type outside the four listed is stored but never sent.
-                switch (field.LineType)
-                {
-                    case TemplateLineType.Header:
-                        printManager.Driver.SetHeaderLine(field.Index, value);
-                        break;
-                    case TemplateLineType.Detail:
-                        printManager.Driver.SetDetailLine(field.Index, value);
-                        break;
-                    case TemplateLineType.Total:
-                        printManager.Driver.SetTotalLine(field.Index, value);
-                        break;
-                    case TemplateLineType.Footer:
-                        printManager.Driver.SetFooterLine(field.Index, value);
-                        break;
-                    default:
-                        break;
-                }
-            }
-            
+            SetPropertyAttributeField<BrowsableAttribute>(property, "browsable", value);
         }
 
         /// <summary>
-        /// Each device keeps its earlier value when FindDevice returns null, so a missing entry
-        /// never clears a selection.
+        /// Set a property's DefaultValue attribute
         /// </summary>
-        private void GetSelectedDrivers()
+        /// <param name="property">Specifies the property to set</param>
+        /// <param name="value">Specifies a new value for the DefaultValue attribute</param>
+        private void SetAttributeDefaultValue(string property, string value)
         {
-
-            // The printer lookup passes no DeviceType, unlike the scale and display lookups.
-            Item item = Program.Setup.FindDevice(printManager.Driver.Device.ID);
-            if (item != null)
+            // A null value leaves the current default in place rather than clearing it.
+            if (value != null)
             {
-                devicePrinter = item;
-            }
-
-            Item itemScale = Program.Setup.FindDevice(scalesManager.Driver.Device.ID, DeviceType.Scale);
-            if (itemScale != null)
-            {
-                deviceScale = itemScale;
-            }
-
-            Item itemDisplay = Program.Setup.FindDevice(displaysManager.Driver.Device.ID, DeviceType.Display);
-            if (itemDisplay != null)
-            {
-                deviceDisplay = itemDisplay;
+                SetPropertyAttributeField<DefaultValueAttribute>(property, "value", value);
             }
         }
-    }  
+
+        /// <summary>
+        /// Set a property's PropertyOrder attribute
+        /// </summary>
+        /// <param name="property">Specifies the property to set</param>
+        /// <param name="value">Specifies a new value for the PropertyOrder attribute</param>
+        private void SetAttributePropertyOrder(string property, string value)
+        {
+            // A null value leaves the current order in place; the order is stored as the given
+            // string.
+            if (value != null)
+            {
+                SetPropertyAttributeField<PropertyOrderAttribute>(property, "value", value);
+            }
+        }
+
+        /// <summary>
+        /// Set a property's specified attribute
+        /// </summary>
+        /// <typeparam name="T">Specifies the type of attribute to modify</typeparam>
+        /// <param name="property">Property to modify</param>
+        /// <param name="field">Field to modify</param>
+        /// <param name="value">New value of the field</param>
+        private void SetPropertyAttributeField<T>(string property, string field, object value)
+        {
+            // Changes the shared attribute instance that TypeDescriptor hands out for this type,
+            // so the new value shows up everywhere that reads it, including every property grid
+            // that shows this type.
+            Attribute attr = TypeDescriptor.GetProperties(GetType())[property].Attributes[typeof(T)];
+            // Writes the attribute's private backing field, since these attributes expose their
+            // values only as read-only properties; the field name has to match that field exactly.
+            // Mono names these fields otherwise (_value, <Browsable>k__BackingField): each of these
+            // attributes has that one field.
+            System.Reflection.FieldInfo field_ref =
+                attr.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) ?? attr.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Single();
+            field_ref.SetValue(attr, value);
+
+        }
+
+    }
 }
