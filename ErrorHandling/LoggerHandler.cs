@@ -114,7 +114,7 @@ namespace ErrorHandling
             }
         }
 
-        public static void SaveLastResponce(string methodName, string parameters = "", string version = "")
+        public static void SaveLastResponse(string methodName, string parameters = "", string version = "")
         {
             StringBuilder sbMessage = new StringBuilder();
 

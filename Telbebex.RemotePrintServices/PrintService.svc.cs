@@ -288,7 +288,7 @@ namespace Telbebex.RemotePrintServices
                 string result = MI_XMLSerializerGeneric.SerializeObjectToString(ret);
                 // Save last response content
 
-                SaveLastResponce("GetMessage", result, TestConnection.GetVersion());
+                SaveLastResponse("GetMessage", result, TestConnection.GetVersion());
                 return result;
             }
             catch (Exception ex)

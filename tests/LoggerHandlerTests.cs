@@ -69,9 +69,9 @@ namespace Tests
             long length = new FileInfo(log).Length;
 
             LoggerHandler.SaveLastRequest("127.0.0.1", "Test", "a=1", "1.0.0.0");
-            LoggerHandler.SaveLastResponce("Test", "OK", "1.0.0.0");
+            LoggerHandler.SaveLastResponse("Test", "OK", "1.0.0.0");
             LoggerHandler.SaveLastRequest("127.0.0.1", "Test", "a=1", "1.0");
-            LoggerHandler.SaveLastResponce("Test", "OK", "1.0");
+            LoggerHandler.SaveLastResponse("Test", "OK", "1.0");
 
             // Here the system name cannot be read, and the catch keeps what it writes out.
             Assert.Equal(length, new FileInfo(log).Length);

@@ -274,7 +274,7 @@ namespace Tests
         {
             if (!new CertificateServices().CheckForExistingCertificate(Program.Setup.Settings.Thumbprint))
             {
-                new CertificateServices().GnerateCert();
+                new CertificateServices().GenerateCert();
             }
             string binding = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "httplistener", "18444.cer");
             File.Delete(binding);

@@ -35,7 +35,7 @@ namespace Tests
             {
                 CertificateServices certificates = new CertificateServices();
 
-                certificates.GnerateCert();
+                certificates.GenerateCert();
 
                 string thumbprint = Program.Setup.Settings.Thumbprint;
                 X509Certificate2 pfx = new X509Certificate2(Program.Setup.Settings.OutputCertFileName, Program.Setup.Settings.CertPFXPassword);

@@ -75,7 +75,7 @@ namespace Telbebex.RemotePrintServices.DeviceManager
         #endregion
 
         #region Functings
-        private string GetOperatonDescription(CommonEnums.OperType operType)
+        private string GetOperationDescription(CommonEnums.OperType operType)
         {
             switch (operType)
             {

@@ -55,7 +55,7 @@ namespace Telbebex.PrintServiceHost
             {
                 LoggerHandler.LogFileWrite(DateTime.Now.ToString(), false);
                 LoggerHandler.LogFileWrite("Подготовка за създаване на сертификат...", false);
-                certificateServices.GnerateCert();
+                certificateServices.GenerateCert();
                 SplashScreen.SetStatus(Dictionary.GetResource("strLoadCertificate"));
                 Thread.Sleep(750);
             }
@@ -166,7 +166,7 @@ namespace Telbebex.PrintServiceHost
                 {
                     setup = new Setup();
                     // Load the devices in the application's language.
-                    var x = setup.Printers;
+                    _ = setup.Printers;
                 }
                 return setup;
             }

@@ -25,7 +25,7 @@ namespace Telbebex.RemotePrintServicesHost
     public partial class MainForm : Form
     {
         private bool layoutCalled;
-        private DateTime dt;
+        private DateTime firstLayoutTime;
         private bool isHidden;
 
         private bool settingsIsOpen;
@@ -185,7 +185,7 @@ namespace Telbebex.RemotePrintServicesHost
                 case 3: total = printManager.PrintReport(TReports.NumberReportLong, tbPeriodStart.Text, tbPeriodEnd.Text); description = "btnReportbyNumberFull"; break;
             }
 
-            ReceiptResult receipResult = new ReceiptResult()
+            ReceiptResult receiptResult = new ReceiptResult()
             {
                 Total = total,
                 ReceiptType = (int)ReceiptTypes.ZReport,
@@ -195,7 +195,7 @@ namespace Telbebex.RemotePrintServicesHost
             };
 
             // The " : " separator is added only when a start value was entered.
-            UpdateTextBox(receipResult,
+            UpdateTextBox(receiptResult,
                 Telbebex.Resources.Dictionary.GetResource(description) +
                 ": " + tbPeriodStart.Text + (string.IsNullOrWhiteSpace(tbPeriodStart.Text) ? "" : " : ") + tbPeriodEnd.Text);
         }
@@ -324,7 +324,7 @@ namespace Telbebex.RemotePrintServicesHost
             if (!layoutCalled)
             {
                 layoutCalled = true;
-                dt = DateTime.Now;
+                firstLayoutTime = DateTime.Now;
                 
                 Activate();
                 SplashScreen.CloseForm();
@@ -347,7 +347,7 @@ namespace Telbebex.RemotePrintServicesHost
                 settingsIsOpen = true;
                 mnuAbout.Enabled = false;
                 mnuReports.Enabled = false;
-                Action<bool> method = RestartApplicaton;
+                Action<bool> method = RestartApplication;
                 using (SettingsForm settings = new SettingsForm(method))
                 {
                     settings.ShowDialog();
@@ -453,7 +453,7 @@ namespace Telbebex.RemotePrintServicesHost
         /// This is handed to SettingsForm. closeApplication is set so FormClosing lets the close
         /// through, and ToRestart tells the owner of the form to start the program again.
         /// </summary>
-        private void RestartApplicaton(bool restart)
+        private void RestartApplication(bool restart)
         {
             if (restart)
             {

@@ -261,7 +261,7 @@ namespace Telbebex.RemotePrintServicesHost
                 Program.Setup.Settings.ServicePortHttps = httpsPort;
                 // The binding uses the port that was just stored, so it must follow the assignment
                 // above.
-                this.BindSSlCertificateToNewPort();
+                this.BindSslCertificateToNewPort();
                 isRestart = true;
             }
 
@@ -304,19 +304,19 @@ namespace Telbebex.RemotePrintServicesHost
         }
 
         /// <summary>
-        /// Binds the s ss certificate to new port.
+        /// Binds the SSL certificate to the new port.
         /// </summary>
-        private void BindSSlCertificateToNewPort()
+        private void BindSslCertificateToNewPort()
         {
             string deleteIpPort = string.Format(@"http delete sslcert ipport=0.0.0.0:{0}", Program.Setup.Settings.ServicePortHttps);
             string deleteUrlAcl = string.Format(@"http delete urlacl url=https://+:{0}/", Program.Setup.Settings.ServicePortHttps);
             string addUrlAcl = string.Format(@"http add urlacl url=https://+:{0}/ user=EVERYONE", Program.Setup.Settings.ServicePortHttps);
-            string addSSlCert = string.Format(@"http add sslcert ipport=0.0.0.0:{0} certhash={1} appid={{{2}}}", Program.Setup.Settings.ServicePortHttps, Program.Setup.Settings.Thumbprint, Guid.NewGuid());
+            string addSslCert = string.Format(@"http add sslcert ipport=0.0.0.0:{0} certhash={1} appid={{{2}}}", Program.Setup.Settings.ServicePortHttps, Program.Setup.Settings.Thumbprint, Guid.NewGuid());
 
             // The order matters: the old certificate binding and URL reservation for the port are
             // removed before they are added again. Exit codes are never read, so a delete that
             // finds nothing to remove does not stop the adds that follow.
-            List<string> commands = new List<string> { deleteIpPort, deleteUrlAcl, addUrlAcl, addSSlCert };
+            List<string> commands = new List<string> { deleteIpPort, deleteUrlAcl, addUrlAcl, addSslCert };
 
             System.Diagnostics.Process process = new System.Diagnostics.Process();
             process.StartInfo.FileName = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.SystemX86), @"netsh");

@@ -86,7 +86,7 @@ namespace Telbebex.PrintServiceHost.CertificateService
         /// import, bind, and save the thumbprint. Any exception stops the chain, is logged and is
         /// not rethrown, so callers see no failure.
         /// </summary>
-        public void GnerateCert()
+        public void GenerateCert()
         {
             try
             {

@@ -70,7 +70,7 @@ namespace Telbebex.PrintServiceHost.Common
             
             // FirstOrDefault returns null when no field has this name, and the next line then
             // throws.
-            TemplateLineField field = (TemplateLineField)this.Customfileds.Where(f=>f.Name == fieldName).FirstOrDefault();
+            TemplateLineField field = (TemplateLineField)this.CustomFields.Where(f=>f.Name == fieldName).FirstOrDefault();
             if (field.Value.ToString() != value)
             {
                 field.Value = value;

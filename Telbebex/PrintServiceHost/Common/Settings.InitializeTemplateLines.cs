@@ -65,7 +65,7 @@ namespace Telbebex.PrintServiceHost.Common
 		private void AddTemplateField(TemplateLineType lineType, int index, string value)
 		{
 			var field = new TemplateLineField(lineType, index, value);
-			Customfileds.Add(field);
+			CustomFields.Add(field);
 			// Stores the line's text under the field's name so it can be edited through the
 			// indexer.
 			this[field.Name] = field.Value;

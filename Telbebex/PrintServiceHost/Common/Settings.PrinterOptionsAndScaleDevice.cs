@@ -171,7 +171,7 @@ namespace Telbebex.PrintServiceHost.Common
 			}
 		}
 		[Browsable(false)]
-		public List<CustomField> Customfileds
+		public List<CustomField> CustomFields
 		{
 			get {
 				// Created on first read, so callers never see null.
@@ -221,10 +221,10 @@ namespace Telbebex.PrintServiceHost.Common
 				return deviceScale.Name;
 			}
 			set {
-				Item t = Program.Setup.FindDevice(value, DeviceType.Scale);
-				if(t!=null)
+				Item device = Program.Setup.FindDevice(value, DeviceType.Scale);
+				if(device!=null)
 				{
-					deviceScale = t;
+					deviceScale = device;
 					// Convert.ToInt16 throws for IDs outside -32768 to 32767.
 					short deviceId = (short)Convert.ToInt16(deviceScale.ID);
                     // The driver's device is replaced only when its ID differs from the selected

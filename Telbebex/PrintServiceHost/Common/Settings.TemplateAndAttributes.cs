@@ -19,11 +19,11 @@ namespace Telbebex.PrintServiceHost.Common
         private void ApplySelectedTemplate()
         {
             int numberOfHeaderLines, numberOfFooterLines;
-            int totallines, lunesSaft;
+            int numberOfTotalLines, numberOfDetailLines;
 
             numberOfHeaderLines = Program.Setup.FPTemplates.HeadersCount(template.ID);
-            lunesSaft = Program.Setup.FPTemplates.DetailsCount(template.ID);
-            totallines = Program.Setup.FPTemplates.TotalsCount(template.ID);
+            numberOfDetailLines = Program.Setup.FPTemplates.DetailsCount(template.ID);
+            numberOfTotalLines = Program.Setup.FPTemplates.TotalsCount(template.ID);
             numberOfFooterLines = Program.Setup.FPTemplates.FootersCount(template.ID);
             // Each count is set on the driver before its lines, so every index from 0 to count
             // minus 1 is valid when SetHeaderLine and the others run. A count of zero skips the
@@ -42,17 +42,17 @@ namespace Telbebex.PrintServiceHost.Common
                 string footerLine = Program.Setup.FPTemplates.FooterLine(template.ID, i);
                 printManager.Driver.SetFooterLine(i, footerLine.Trim());
             }
-            printManager.Driver.Details = lunesSaft;
-            for (int i = 0; i < lunesSaft; i++)
+            printManager.Driver.Details = numberOfDetailLines;
+            for (int i = 0; i < numberOfDetailLines; i++)
             {
                 string detailLine = Program.Setup.FPTemplates.DetailLine(template.ID, i);
                 printManager.Driver.SetDetailLine(i, detailLine.Trim());
             }
-            printManager.Driver.Totals = totallines;
-            for (int i = 0; i < totallines; i++)
+            printManager.Driver.Totals = numberOfTotalLines;
+            for (int i = 0; i < numberOfTotalLines; i++)
             {
-                string TotalLine = Program.Setup.FPTemplates.TotalLine(template.ID, i);
-                printManager.Driver.SetTotalLine(i, TotalLine.Trim());
+                string totalLine = Program.Setup.FPTemplates.TotalLine(template.ID, i);
+                printManager.Driver.SetTotalLine(i, totalLine.Trim());
             }
 
 
@@ -116,9 +116,9 @@ namespace Telbebex.PrintServiceHost.Common
             // values only as read-only properties; the field name has to match that field exactly.
             // Mono names these fields otherwise (_value, <Browsable>k__BackingField): each of these
             // attributes has that one field.
-            System.Reflection.FieldInfo field_ref =
+            System.Reflection.FieldInfo fieldInfo =
                 attr.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) ?? attr.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance).Single();
-            field_ref.SetValue(attr, value);
+            fieldInfo.SetValue(attr, value);
 
         }
 

@@ -276,14 +276,14 @@ namespace Telbebex.PrintServiceHost.Common
         /// Each context menu item's Name is used as its resource key, and only the top-level items
         /// are translated.
         /// </summary>
-        public void SetLanguage(Form targetForm, ContextMenuStrip conextMenu = null)
+        public void SetLanguage(Form targetForm, ContextMenuStrip contextMenu = null)
         {
             this.SetControlsLanguage(targetForm.Controls);
 
             // Settings context menu
-            if (conextMenu != null)
+            if (contextMenu != null)
             {
-                foreach (ToolStripItem item in conextMenu.Items)
+                foreach (ToolStripItem item in contextMenu.Items)
                 {
                     item.Text = Telbebex.Resources.Dictionary.GetResource(item.Name);
                 }
@@ -360,65 +360,65 @@ namespace Telbebex.PrintServiceHost.Common
             if (printerDevices == null || scaleDevices == null || displayDevices == null)
             {
                 short deviceCount = 0;
-                dynamic f = null;
-                dynamic dtypes = null;
-                List<Item> devices = new List<Item>();
-                List<Item> Printers = new List<Item>();
-                List<Item> Display = new List<Item>();
-                List<Item> Scales = new List<Item>();
+                dynamic driver = null;
+                dynamic deviceTypes = null;
+                List<Item> fiscalPrinters = new List<Item>();
+                List<Item> nonFiscalPrinters = new List<Item>();
+                List<Item> displays = new List<Item>();
+                List<Item> scales = new List<Item>();
 
-                f = Interaction.CreateObject("DeviceManager.FPMain", "");
-                dtypes = Interaction.CreateObject("DeviceManager.eDeviceTypes", "");
+                driver = Interaction.CreateObject("DeviceManager.FPMain", "");
+                deviceTypes = Interaction.CreateObject("DeviceManager.eDeviceTypes", "");
 
                 // Only devices whose ID is above zero are examined, so ID 0 never comes from the
                 // component and stays free for the blank entry added below.
-                for (deviceCount = 0; deviceCount <= f.DevicesCount - 1; deviceCount++)
+                for (deviceCount = 0; deviceCount <= driver.DevicesCount - 1; deviceCount++)
                 {
-                    if (f.AvailableDevices(deviceCount).ID > 0)
+                    if (driver.AvailableDevices(deviceCount).ID > 0)
                     {
-                        if (f.AvailableDevices[deviceCount].DeviceType == dtypes.FiscalPrinter)
+                        if (driver.AvailableDevices[deviceCount].DeviceType == deviceTypes.FiscalPrinter)
                         {
                             // The device must be assigned through the COM property setter before
                             // country, isAvailable, device and devicename are read, because those
                             // members describe the currently assigned device.
-                            Interaction.CallByName(f, "Device", CallType.Let, f.AvailableDevices[deviceCount]);
+                            Interaction.CallByName(driver, "Device", CallType.Let, driver.AvailableDevices[deviceCount]);
                             // This reads the settings of the shared Program.Setup instance, not
                             // this one, so the country used here can differ from this.Settings.
-                            f.country = Program.Setup.Settings.Country;
+                            driver.country = Program.Setup.Settings.Country;
 
-                            if (f.isAvailable)
+                            if (driver.isAvailable)
                             {
-                                devices.Add(new Item { ID = f.device.id, Name = f.devicename });
+                                fiscalPrinters.Add(new Item { ID = driver.device.id, Name = driver.devicename });
                             }
                         }
 
-                        if (f.AvailableDevices[deviceCount].DeviceType == dtypes.NonFiscalPrinter)
+                        if (driver.AvailableDevices[deviceCount].DeviceType == deviceTypes.NonFiscalPrinter)
                         {
-                            Interaction.CallByName(f, "Device", CallType.Let, f.AvailableDevices[deviceCount]);
-                            f.country = Program.Setup.Settings.Country;
-                            if (f.isAvailable)
+                            Interaction.CallByName(driver, "Device", CallType.Let, driver.AvailableDevices[deviceCount]);
+                            driver.country = Program.Setup.Settings.Country;
+                            if (driver.isAvailable)
                             {
-                                Printers.Add(new Item { ID = f.device.id, Name = f.devicename });
+                                nonFiscalPrinters.Add(new Item { ID = driver.device.id, Name = driver.devicename });
                             }
                         }
 
-                        if (f.AvailableDevices[deviceCount].DeviceType == dtypes.Display)
+                        if (driver.AvailableDevices[deviceCount].DeviceType == deviceTypes.Display)
                         {
-                            Interaction.CallByName(f, "Device", CallType.Let, f.AvailableDevices[deviceCount]);
-                            f.country = Program.Setup.Settings.Country;
-                            if (f.isAvailable)
+                            Interaction.CallByName(driver, "Device", CallType.Let, driver.AvailableDevices[deviceCount]);
+                            driver.country = Program.Setup.Settings.Country;
+                            if (driver.isAvailable)
                             {
-                                Display.Add(new Item { ID = f.device.id, Name = f.devicename });
+                                displays.Add(new Item { ID = driver.device.id, Name = driver.devicename });
                             }
                         }
 
-                        if (f.AvailableDevices[deviceCount].DeviceType == dtypes.ElectronicScale)
+                        if (driver.AvailableDevices[deviceCount].DeviceType == deviceTypes.ElectronicScale)
                         {
-                            Interaction.CallByName(f, "Device", CallType.Let, f.AvailableDevices[deviceCount]);
-                            f.country = Program.Setup.Settings.Country;
-                            if (f.isAvailable)
+                            Interaction.CallByName(driver, "Device", CallType.Let, driver.AvailableDevices[deviceCount]);
+                            driver.country = Program.Setup.Settings.Country;
+                            if (driver.isAvailable)
                             {
-                                Scales.Add(new Item { ID = f.device.id, Name = f.devicename });
+                                scales.Add(new Item { ID = driver.device.id, Name = driver.devicename });
                             }
                         }
                     }
@@ -431,15 +431,15 @@ namespace Telbebex.PrintServiceHost.Common
                 // The blank entry with ID 0 is always first in each device list and serves as the
                 // "no device" choice.
                 this.printerDevices.Add(new Item { ID = 0, Name = string.Empty });
-                this.printerDevices.AddRange(devices.OrderBy(d => d.Name));
-                this.printerDevices.AddRange(Printers.OrderBy(d => d.Name));
+                this.printerDevices.AddRange(fiscalPrinters.OrderBy(d => d.Name));
+                this.printerDevices.AddRange(nonFiscalPrinters.OrderBy(d => d.Name));
                 this.displayDevices = new List<Item>();
                 this.displayDevices.Add(new Item { ID = 0, Name = string.Empty });
-                this.displayDevices.AddRange(Display.OrderBy(d => d.Name));
+                this.displayDevices.AddRange(displays.OrderBy(d => d.Name));
 
                 this.scaleDevices = new List<Item>();
                 this.scaleDevices.Add(new Item { ID = 0, Name = string.Empty });
-                this.scaleDevices.AddRange(Scales.OrderBy(d => d.Name));
+                this.scaleDevices.AddRange(scales.OrderBy(d => d.Name));
             }
         }
     }
