@@ -329,7 +329,6 @@ namespace Telbebex.RemotePrintServices
         /// </summary>
         public string DisplayClearText()
         {
-            var webctx = WebOperationContext.Current;
             string strLog = "DisplayClearText";
             SaveLastRequest(this.CallerAddress(), "DisplayClearText", strLog, TestConnection.GetVersion());
             DeviceManager.DisplaysDeviceManager deviceManager = new DeviceManager.DisplaysDeviceManager(this.Country);

@@ -35,7 +35,7 @@ namespace Telbebex.RemotePrintServices.DeviceManager
 
         public double PrintReport(CommonEnums.TReports reportType, string from, string to)
         {
-            return driver.Report(reportType, from, to); ;
+            return driver.Report(reportType, from, to);
         }
 
         /// <summary>
@@ -116,28 +116,28 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                 int count = 0;
                 foreach (string header in receipt.Scripts.Headers)
                 {
-                    driver.SetHeaderLine((int)count, ValidateScript(header));
+                    driver.SetHeaderLine(count, ValidateScript(header));
                     count++;
                 }
 
                 count = 0;
                 foreach (string detail in receipt.Scripts.Details)
                 {
-                    driver.SetDetailLine((int)count, ValidateScript(detail));
+                    driver.SetDetailLine(count, ValidateScript(detail));
                     count++;
                 }
 
                 count = 0;
                 foreach (string total in receipt.Scripts.Totals)
                 {
-                    driver.SetTotalLine((int)count, ValidateScript(total));
+                    driver.SetTotalLine(count, ValidateScript(total));
                     count++;
                 }
 
                 count = 0;
                 foreach (string footer in receipt.Scripts.Footers)
                 {
-                    driver.SetFooterLine((int)count, ValidateScript(footer));
+                    driver.SetFooterLine(count, ValidateScript(footer));
                     count++;
                 }
             }

@@ -28,79 +28,74 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                {
                    // The driver is accessed through dynamic, so a misspelled or unsupported
                    // ScriptInfo member fails only at run time and lands in the catch below.
-                   dynamic PrintDocument1 = driver;
-                   PrintDocument1.ScriptInfo.Partner = receipt.Partner.Name;
-                   PrintDocument1.ScriptInfo.PartnerAddress = receipt.Partner.Address;
+                   driver.ScriptInfo.Partner = receipt.Partner.Name;
+                   driver.ScriptInfo.PartnerAddress = receipt.Partner.Address;
                    // Optional amounts are skipped when null, so the template keeps its previous or
                    // default value instead of receiving a null.
                    if (receipt.Partner.Balance != null)
                    {
-                       PrintDocument1.ScriptInfo.PartnerBalance = receipt.Partner.Balance;
+                       driver.ScriptInfo.PartnerBalance = receipt.Partner.Balance;
                    }
-                   PrintDocument1.ScriptInfo.PartnerCardNumber = receipt.Partner.CardNumber;
-                   PrintDocument1.ScriptInfo.PartnerCity = receipt.Partner.City;
-                   PrintDocument1.ScriptInfo.PartnerCode = receipt.Partner.Code;
+                   driver.ScriptInfo.PartnerCardNumber = receipt.Partner.CardNumber;
+                   driver.ScriptInfo.PartnerCity = receipt.Partner.City;
+                   driver.ScriptInfo.PartnerCode = receipt.Partner.Code;
                    if (receipt.Partner.Duty != null)
                    {
-                       PrintDocument1.ScriptInfo.PartnerDuty = receipt.Partner.Duty;
+                       driver.ScriptInfo.PartnerDuty = receipt.Partner.Duty;
                    }
-                   PrintDocument1.ScriptInfo.PartnerGroup = receipt.Partner.Group;
-                   PrintDocument1.ScriptInfo.PartnerMOL = receipt.Partner.MOL;
-                   PrintDocument1.ScriptInfo.PartnerNote1 = receipt.Partner.Note1;
-                   PrintDocument1.ScriptInfo.PartnerNote2 = receipt.Partner.Note2;
+                   driver.ScriptInfo.PartnerGroup = receipt.Partner.Group;
+                   driver.ScriptInfo.PartnerMOL = receipt.Partner.MOL;
+                   driver.ScriptInfo.PartnerNote1 = receipt.Partner.Note1;
+                   driver.ScriptInfo.PartnerNote2 = receipt.Partner.Note2;
                    if (receipt.Partner.PaymentDays != null)
                    {
-                       PrintDocument1.ScriptInfo.PartnerPaymentDays = receipt.Partner.PaymentDays;
+                       driver.ScriptInfo.PartnerPaymentDays = receipt.Partner.PaymentDays;
                    }
-                   PrintDocument1.ScriptInfo.PartnerPhone = receipt.Partner.Phone;
-                   PrintDocument1.ScriptInfo.PartnerTaxID = receipt.Partner.TAXID;
+                   driver.ScriptInfo.PartnerPhone = receipt.Partner.Phone;
+                   driver.ScriptInfo.PartnerTaxID = receipt.Partner.TAXID;
                    // The VAT number goes to PartnerID, not to a VAT-named variable, and the same
                    // holds for OwnerID.
-                   PrintDocument1.ScriptInfo.PartnerID = receipt.Partner.VATID;
+                   driver.ScriptInfo.PartnerID = receipt.Partner.VATID;
                }
                if (receipt.Owner != null)
                {
-                   dynamic PrintDocument1 = driver;
-                   PrintDocument1.ScriptInfo.Owner = receipt.Owner.Name;
-                   PrintDocument1.ScriptInfo.OwnerAddress = receipt.Owner.Address;
-                   PrintDocument1.ScriptInfo.OwnerCity = receipt.Owner.City;
-                   PrintDocument1.ScriptInfo.OwnerCode = receipt.Owner.Code;
+                   driver.ScriptInfo.Owner = receipt.Owner.Name;
+                   driver.ScriptInfo.OwnerAddress = receipt.Owner.Address;
+                   driver.ScriptInfo.OwnerCity = receipt.Owner.City;
+                   driver.ScriptInfo.OwnerCode = receipt.Owner.Code;
                    // The variable name OwnereMail must match the driver's template variable as
                    // written.
-                   PrintDocument1.ScriptInfo.OwnereMail = receipt.Owner.eMail;
-                   PrintDocument1.ScriptInfo.OwnerMOL = receipt.Owner.MOL;
-                   PrintDocument1.ScriptInfo.OwnerPhone = receipt.Owner.Phone;
-                   PrintDocument1.ScriptInfo.OwnerTaxID = receipt.Owner.TAXID;
-                   PrintDocument1.ScriptInfo.OwnerID = receipt.Owner.VATID;
+                   driver.ScriptInfo.OwnereMail = receipt.Owner.eMail;
+                   driver.ScriptInfo.OwnerMOL = receipt.Owner.MOL;
+                   driver.ScriptInfo.OwnerPhone = receipt.Owner.Phone;
+                   driver.ScriptInfo.OwnerTaxID = receipt.Owner.TAXID;
+                   driver.ScriptInfo.OwnerID = receipt.Owner.VATID;
                }
                if (receipt.Location != null)
                {
-                   dynamic PrintDocument1 = driver;
-                   PrintDocument1.ScriptInfo.ObjectCode = receipt.Location.Code;
-                   PrintDocument1.ScriptInfo.ObjectGroup = receipt.Location.Group;
-                   PrintDocument1.ScriptInfo.Object = receipt.Location.Name;
+                   driver.ScriptInfo.ObjectCode = receipt.Location.Code;
+                   driver.ScriptInfo.ObjectGroup = receipt.Location.Group;
+                   driver.ScriptInfo.Object = receipt.Location.Name;
                }
                if (receipt.Operator != null)
                {
-                   dynamic PrintDocument1 = driver;
-                   PrintDocument1.ScriptInfo.OperatorCode = receipt.Operator.Code;
-                   PrintDocument1.ScriptInfo.OperatorGroup = receipt.Operator.Group;
-                   PrintDocument1.ScriptInfo.Operator = receipt.Operator.Name;
+                   driver.ScriptInfo.OperatorCode = receipt.Operator.Code;
+                   driver.ScriptInfo.OperatorGroup = receipt.Operator.Group;
+                   driver.ScriptInfo.Operator = receipt.Operator.Name;
                }
                // These caption texts come from the receipt's own ScriptInfo and are written after
                // the data groups.
                if (receipt.ScriptInfo != null)
                {
-                   dynamic PrintDocument1 = driver;
-                   PrintDocument1.ScriptInfo.CaptionInfo = receipt.ScriptInfo.Caption;
-                   PrintDocument1.ScriptInfo.PartnerInfo = receipt.ScriptInfo.Partner;
-                   PrintDocument1.ScriptInfo.ObjectInfo = receipt.ScriptInfo.Object;
-                   PrintDocument1.ScriptInfo.OperatorInfo = receipt.ScriptInfo.Operator;
-                   PrintDocument1.ScriptInfo.OwnerInfo = receipt.ScriptInfo.Owner;
-                   PrintDocument1.ScriptInfo.CommonInfo = receipt.ScriptInfo.Common;
-                   PrintDocument1.ScriptInfo.InvoiceInfo = receipt.ScriptInfo.Invoice;
-                   PrintDocument1.ScriptInfo.SDCInfo = receipt.ScriptInfo.SDC;
-                   PrintDocument1.ScriptInfo.UTMInfo = receipt.ScriptInfo.UTM;
+                   driver.ScriptInfo.CaptionInfo = receipt.ScriptInfo.Caption;
+                   driver.ScriptInfo.PartnerInfo = receipt.ScriptInfo.Partner;
+                   driver.ScriptInfo.ObjectInfo = receipt.ScriptInfo.Object;
+                   driver.ScriptInfo.OperatorInfo = receipt.ScriptInfo.Operator;
+                   driver.ScriptInfo.OwnerInfo = receipt.ScriptInfo.Owner;
+                   driver.ScriptInfo.CommonInfo = receipt.ScriptInfo.Common;
+                   driver.ScriptInfo.InvoiceInfo = receipt.ScriptInfo.Invoice;
+                   driver.ScriptInfo.SDCInfo = receipt.ScriptInfo.SDC;
+                   driver.ScriptInfo.UTMInfo = receipt.ScriptInfo.UTM;
                }
            }
            catch (Exception ex)

@@ -46,14 +46,11 @@ namespace Telbebex.RemotePrintServices.DeviceManager
 
             // The driver is reached through dynamic binding, so a missing ScaleGetQuantity member
             // only shows up at runtime and is logged by the catch below.
-            dynamic dDriver = driver;
-
-            if (dDriver != null)
+            if (driver != null)
             {
                 try
                 {
-                    dynamic d = driver;
-                    quantity = d.ScaleGetQuantity(price, description);
+                    quantity = driver.ScaleGetQuantity(price, description);
                 }
                 catch (Exception ex)
                 {
@@ -78,14 +75,12 @@ namespace Telbebex.RemotePrintServices.DeviceManager
         public void ItemPrograming(string code, string name, double quantity, double price, string barcode, string description)
         {
             string errorMessage;
-            dynamic dDriver = driver;
 
-            if (dDriver != null)
+            if (driver != null)
             {
                 try
                 {
-                    dynamic d = driver;
-                    d.ScaleItemPrograming(code, name, quantity, price, barcode, description);
+                    driver.ScaleItemPrograming(code, name, quantity, price, barcode, description);
                 }
                 catch (Exception ex)
                 {

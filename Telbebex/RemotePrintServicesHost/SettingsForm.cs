@@ -91,7 +91,7 @@ namespace Telbebex.RemotePrintServicesHost
             if (ReadStartWithWindows(Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run\", ProductIdentifiers.ProductName))
             {
                 UpdateStartWithWindows(Registry.LocalMachine, @"SOFTWARE\Microsoft\Windows\CurrentVersion\Run\",
-                    ProductIdentifiers.ProductName, "\"" + Application.ExecutablePath.ToString() + "\"", false);
+                    ProductIdentifiers.ProductName, "\"" + Application.ExecutablePath + "\"", false);
                 UpdateTask(string.Format("{0} autorun", ProductIdentifiers.ProductName), true);
                 Program.Setup.Save();
             }
@@ -410,11 +410,8 @@ namespace Telbebex.RemotePrintServicesHost
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Writing to registry " + keyName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                string name = this.FindForm().Name;
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                string fileVersion = version;
-                System.Reflection.Module moduleReference = Module;
-                string error = LoggerHandler.CreateErrorMessage(ex, string.Empty, string.Empty, name, assembly, fileVersion, moduleReference);
+                string error = LoggerHandler.CreateErrorMessage(ex, string.Empty, string.Empty, this.FindForm().Name,
+                    System.Reflection.Assembly.GetExecutingAssembly(), version, Module);
                 LoggerHandler.LogFileWrite(error, true);
                 return false;
             }
@@ -437,18 +434,15 @@ namespace Telbebex.RemotePrintServicesHost
                     {
                         // Returns true only when the named value exists. Any error is shown and
                         // logged, and the result is then false.
-                        return child.GetValue(keyName) == null ? false : true;
+                        return child.GetValue(keyName) != null;
                     }
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Reading from registry " + keyName, MessageBoxButtons.OK, MessageBoxIcon.Error);
-                string name = this.FindForm().Name;
-                System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
-                string fileVersion = version;
-                System.Reflection.Module moduleReference = Module;
-                string error = LoggerHandler.CreateErrorMessage(ex, string.Empty, string.Empty, name, assembly, fileVersion, moduleReference);
+                string error = LoggerHandler.CreateErrorMessage(ex, string.Empty, string.Empty, this.FindForm().Name,
+                    System.Reflection.Assembly.GetExecutingAssembly(), version, Module);
                 LoggerHandler.LogFileWrite(error, true);
                 return false;
             }
@@ -523,7 +517,7 @@ namespace Telbebex.RemotePrintServicesHost
         private bool PortIsValid(int port)
         {
             // The range is inclusive: 7999 is rejected, while 8000 and 65535 are accepted.
-            if (port < 8000 || port > 65535)
+            if (port < 8000 || port > IPEndPoint.MaxPort)
             {
                 return false;
             }

@@ -17,6 +17,7 @@ using Org.BouncyCastle.X509.Extension;
 using Org.BouncyCastle.Asn1;
 using Telbebex.RemotePrinter.SplashScreen;
 using Telbebex.Resources;
+using Telbebex.RemotePrintServicesHost.Common;
 using ErrorHandling;
 using System.Threading;
 using System.IO;
@@ -285,7 +286,7 @@ namespace Telbebex.PrintServiceHost.CertificateService
             SecureRandom random = GetSecureRandom();
 
             // A 2048-bit RSA key.
-            AsymmetricCipherKeyPair subjectKeyPair = GenerateKeyPair(random, 2048);
+            AsymmetricCipherKeyPair subjectKeyPair = GenerateKeyPair(random, ProductIdentifiers.DefaultKeyStrength);
             AsymmetricCipherKeyPair issuerKeyPair = subjectKeyPair;
 
             BigInteger subjectSerialNumber = GenerateSerialNumber(random);
@@ -346,7 +347,7 @@ namespace Telbebex.PrintServiceHost.CertificateService
             // Note: The certificate will be valid in the past.
             DateTime notBefore = DateTime.UtcNow.Date;
             // It is valid for 20 years, so no renewal is needed during that time.
-            DateTime notAfter = notBefore.AddYears(20);
+            DateTime notAfter = notBefore.AddYears(ProductIdentifiers.DefaultCertValidYears);
 
             certificateGenerator.SetNotBefore(notBefore);
             certificateGenerator.SetNotAfter(notAfter);

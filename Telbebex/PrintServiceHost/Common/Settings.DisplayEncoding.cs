@@ -59,8 +59,7 @@ namespace Telbebex.PrintServiceHost.Common
                     displayUpperCase = value;
                     // An ID of 0 turns upper case off; any other ID turns it on.
                     Interaction.CallByName(displaysManager.Driver, "UpperCase", CallType.Let,
-                        (Program.Setup.UpperCase.Find(s => s.Name == displayUpperCase).ID == 0) ?
-                            false : true);
+                        Program.Setup.UpperCase.Find(s => s.Name == displayUpperCase).ID != 0);
                 }
             }
         }

@@ -12,19 +12,19 @@ namespace Telbebex.PrintServiceHost.Common
         {
             if (System.IO.Ports.SerialPort.GetPortNames().Count() > 0)
             {
-                displayPort = System.IO.Ports.SerialPort.GetPortNames().ToList().Find(a => a.Replace("COM", string.Empty) == Convert.ToString(((DriverDeviceManager)displaysManager).Driver.Port));
+                displayPort = System.IO.Ports.SerialPort.GetPortNames().ToList().Find(a => a.Replace("COM", string.Empty) == Convert.ToString(displaysManager.Driver.Port));
             }
-            if (Enum.IsDefined(typeof(Telbebex.RemotePrintServices.CommonEnums.TBaudRates), (Telbebex.RemotePrintServices.CommonEnums.TBaudRates)(((DriverDeviceManager)displaysManager).Driver.BaudRate)))
+            if (Enum.IsDefined(typeof(Telbebex.RemotePrintServices.CommonEnums.TBaudRates), (Telbebex.RemotePrintServices.CommonEnums.TBaudRates)(displaysManager.Driver.BaudRate)))
             {
-                displayBaudRate = Program.Setup.BaudRates.Find(s => s.ID == ((DriverDeviceManager)displaysManager).Driver.BaudRate).Name;
+                displayBaudRate = Program.Setup.BaudRates.Find(s => s.ID == displaysManager.Driver.BaudRate).Name;
             }
-            displayIP = ((DriverDeviceManager)displaysManager).Driver.IP;
-            displayIPPort = ((DriverDeviceManager)displaysManager).Driver.IPPort.ToString();
-            displayUser = ((DriverDeviceManager)displaysManager).Driver.Operator;
-            displayPassword = ((DriverDeviceManager)displaysManager).Driver.Password;
-            displaySerial = ((DriverDeviceManager)displaysManager).Driver.Serial;
-            displayEncoding = Program.Setup.Encodings.Find(s => s.ID == ((DriverDeviceManager)displaysManager).Driver.Encoding).Name;
-            displayUpperCase = Program.Setup.UpperCase.Find(s => s.ID == (((DriverDeviceManager)displaysManager).Driver.uppercase ? 1 : 0)).Name;
+            displayIP = displaysManager.Driver.IP;
+            displayIPPort = displaysManager.Driver.IPPort.ToString();
+            displayUser = displaysManager.Driver.Operator;
+            displayPassword = displaysManager.Driver.Password;
+            displaySerial = displaysManager.Driver.Serial;
+            displayEncoding = Program.Setup.Encodings.Find(s => s.ID == displaysManager.Driver.Encoding).Name;
+            displayUpperCase = Program.Setup.UpperCase.Find(s => s.ID == (displaysManager.Driver.uppercase ? 1 : 0)).Name;
         }
     }
 }

@@ -226,7 +226,7 @@ namespace Telbebex.PrintServiceHost.Common
 				{
 					deviceScale = device;
 					// Convert.ToInt16 throws for IDs outside -32768 to 32767.
-					short deviceId = (short)Convert.ToInt16(deviceScale.ID);
+					short deviceId = Convert.ToInt16(deviceScale.ID);
                     // The driver's device is replaced only when its ID differs from the selected
                     // one.
                     if (scalesManager.Driver.Device.ID != deviceId)

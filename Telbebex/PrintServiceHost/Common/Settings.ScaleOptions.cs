@@ -280,7 +280,7 @@ namespace Telbebex.PrintServiceHost.Common
                         this.scalesManager.Driver,
                         "UpperCase",
                         Microsoft.VisualBasic.CallType.Let,
-                        Program.Setup.UpperCase.Find(s => s.Name == scaleUpperCase).ID == 0 ? false : true);
+                        Program.Setup.UpperCase.Find(s => s.Name == scaleUpperCase).ID != 0);
                 }
             }
         }

@@ -236,11 +236,11 @@ namespace Telbebex.PrintServiceHost.Common
 
                     // The driver's device is swapped only when the ID differs, so picking the same
                     // printer again keeps the driver's current device object.
-                    if (((dynamic)printManager.Driver).Device.ID != deviceID)
+                    if (printManager.Driver.Device.ID != deviceID)
                     {
                         // The driver is late-bound, so CallByName with CallType.Let assigns its
                         // "Device" property by name.
-                        Microsoft.VisualBasic.Interaction.CallByName((dynamic)printManager.Driver, "Device", Microsoft.VisualBasic.CallType.Let, ((dynamic)printManager.Driver).FindDeviceByID(deviceID));
+                        Microsoft.VisualBasic.Interaction.CallByName(printManager.Driver, "Device", Microsoft.VisualBasic.CallType.Let, printManager.Driver.FindDeviceByID(deviceID));
                     }
 
                     // Custom fields belong to the previous device. They are cleared before the
@@ -277,7 +277,7 @@ namespace Telbebex.PrintServiceHost.Common
                     this.port = value;
                     // The driver takes the port without its "COM" prefix, so "COM3" is sent as
                     // "3".
-                    Microsoft.VisualBasic.Interaction.CallByName((dynamic)printManager.Driver, "Port", Microsoft.VisualBasic.CallType.Let, port.Replace("COM", string.Empty));
+                    Microsoft.VisualBasic.Interaction.CallByName(printManager.Driver, "Port", Microsoft.VisualBasic.CallType.Let, port.Replace("COM", string.Empty));
                 }
             }
         }
@@ -303,7 +303,7 @@ namespace Telbebex.PrintServiceHost.Common
                     // An empty baud rate is stored but never sent to the driver.
                     if (value != string.Empty)
                     {
-                        Microsoft.VisualBasic.Interaction.CallByName((dynamic)printManager.Driver, "BaudRate", Microsoft.VisualBasic.CallType.Let, this.baudRate);
+                        Microsoft.VisualBasic.Interaction.CallByName(printManager.Driver, "BaudRate", Microsoft.VisualBasic.CallType.Let, this.baudRate);
                     }
                 }
             }
@@ -323,7 +323,7 @@ namespace Telbebex.PrintServiceHost.Common
                 this.ip = value;
                 // The IP is forwarded as typed, with no format check, and an empty value is passed
                 // on as well.
-                Microsoft.VisualBasic.Interaction.CallByName((dynamic)printManager.Driver, "IP", Microsoft.VisualBasic.CallType.Let, this.ip);
+                Microsoft.VisualBasic.Interaction.CallByName(printManager.Driver, "IP", Microsoft.VisualBasic.CallType.Let, this.ip);
             } 
         }
 
@@ -345,7 +345,7 @@ namespace Telbebex.PrintServiceHost.Common
                 // previous port.
                 if (this.ipPort != string.Empty)
                 {
-                   Microsoft.VisualBasic.Interaction.CallByName((dynamic)printManager.Driver, "IPPort", Microsoft.VisualBasic.CallType.Let, this.ipPort);
+                   Microsoft.VisualBasic.Interaction.CallByName(printManager.Driver, "IPPort", Microsoft.VisualBasic.CallType.Let, this.ipPort);
                 }
             }
         }
@@ -367,7 +367,7 @@ namespace Telbebex.PrintServiceHost.Common
             {
                 this.user = value;
                 // The grid's User value maps to the driver property named "Operator".
-                Microsoft.VisualBasic.Interaction.CallByName((dynamic)printManager.Driver, "Operator", Microsoft.VisualBasic.CallType.Let, this.user);
+                Microsoft.VisualBasic.Interaction.CallByName(printManager.Driver, "Operator", Microsoft.VisualBasic.CallType.Let, this.user);
             }
         }
 

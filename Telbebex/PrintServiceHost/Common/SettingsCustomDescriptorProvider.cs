@@ -17,7 +17,7 @@ namespace Telbebex.PrintServiceHost.Common
         {
             // Each custom field becomes its own descriptor, so the grid lists the fields as
             // top-level properties instead of one collection.
-            this.customFields.AddRange(((Settings)instance).CustomFields.Select(field => new CustomFieldPropertyDescriptor(field)).Cast<PropertyDescriptor>());
+            this.customFields.AddRange(((Settings)instance).CustomFields.Select(field => new CustomFieldPropertyDescriptor(field)));
         }
 
         public override PropertyDescriptorCollection GetProperties()

@@ -267,8 +267,7 @@ namespace Telbebex.PrintServiceHost.Common
             }
             catch (Exception e)
             {
-                Assembly asm = Setup.Thisasm;
-                LoggerHandler.LogFileWrite(LoggerHandler.CreateErrorMessage(e, string.Empty, string.Empty, string.Empty, asm), true);
+                LoggerHandler.LogFileWrite(LoggerHandler.CreateErrorMessage(e, string.Empty, string.Empty, string.Empty, Setup.Thisasm), true);
             }
         }
 
