@@ -252,8 +252,4 @@ namespace ErrorHandling
         }
     }
 
-    class RemoteEndpointMessageProperty
-    {
-    }
-
 }
