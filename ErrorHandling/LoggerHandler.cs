@@ -251,5 +251,4 @@ namespace ErrorHandling
             return value.Length <= maxLength ? value : value.Substring(0, maxLength);
         }
     }
-
 }
