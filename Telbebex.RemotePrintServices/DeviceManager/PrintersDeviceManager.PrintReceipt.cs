@@ -36,22 +36,20 @@ namespace Telbebex.RemotePrintServices.DeviceManager
                     if (!string.IsNullOrEmpty(item.FreeText))
                         driver.ReceiptAddText(item.FreeText);
                     else {
-                        
-			
-			// Quantity is rounded to 3 decimals before it is printed and summed.
-			item.Quantity = MIRound(Convert.ToDouble(item.Quantity), 3);
-			
+                        // Quantity is rounded to 3 decimals before it is printed and summed.
+                        item.Quantity = MIRound(item.Quantity, 3);
+
                         // A null tax group is sent to the driver as an empty string.
                         if (item.TaxGroup == null)
                             item.TaxGroup = string.Empty;
 
-                        driver.ReceiptAddItem(Convert.ToString(item.Code),
-                                            Convert.ToString(item.Name),
-                                            Convert.ToDouble(item.Price),
-                                            Convert.ToDouble(item.Quantity),
-                                            Convert.ToString(item.TaxGroup),
-                                            Convert.ToDouble(item.TaxPercent),
-                                            Convert.ToString(item.Description),
+                        driver.ReceiptAddItem(item.Code,
+                                            item.Name,
+                                            item.Price,
+                                            item.Quantity,
+                                            item.TaxGroup,
+                                            item.TaxPercent,
+                                            item.Description,
                                             0);
 
                         // Each line amount is rounded to 2 decimals before adding, so the sum

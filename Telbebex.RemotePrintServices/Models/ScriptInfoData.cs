@@ -75,11 +75,11 @@ namespace Telbebex.RemotePrintServices.Models
             }
         }
 
-                /// <summary>
-                /// This property is named Object, which is legal in C# because member names are
-                /// case sensitive; renaming it changes the XML element name.
-                /// </summary>
-                public string Object
+        /// <summary>
+        /// This property is named Object, which is legal in C# because member names are
+        /// case sensitive; renaming it changes the XML element name.
+        /// </summary>
+        public string Object
         {
             get
             {
@@ -90,7 +90,7 @@ namespace Telbebex.RemotePrintServices.Models
                 this.objectField = value;
             }
         }
-               
+
         public string Operator
         {
             get
