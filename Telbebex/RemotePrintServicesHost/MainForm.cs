@@ -240,7 +240,7 @@ namespace Telbebex.RemotePrintServicesHost
 
             double sum;
             if (double.TryParse(tbSum.Text, out sum))
-            { tbSum.Text = Convert.ToDouble(tbSum.Text).ToString("F2"); }
+            { tbSum.Text = sum.ToString("F2"); }
         }
         private void mnuExit_Click(object sender, EventArgs e)
         {
@@ -347,8 +347,7 @@ namespace Telbebex.RemotePrintServicesHost
                 settingsIsOpen = true;
                 mnuAbout.Enabled = false;
                 mnuReports.Enabled = false;
-                Action<bool> method = RestartApplication;
-                using (SettingsForm settings = new SettingsForm(method))
+                using (SettingsForm settings = new SettingsForm(RestartApplication))
                 {
                     settings.ShowDialog();
                 }
@@ -481,7 +480,7 @@ namespace Telbebex.RemotePrintServicesHost
 
             double sum;
             if (double.TryParse(tbSum.Text, out sum))
-            { tbSum.Text = Convert.ToDouble(tbSum.Text).ToString("F2"); }
+            { tbSum.Text = sum.ToString("F2"); }
         }
 
         private void PrintReport(TReports reportType, ReceiptTypes receiptType)
