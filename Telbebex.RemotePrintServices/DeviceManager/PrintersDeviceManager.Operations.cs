@@ -74,7 +74,7 @@ namespace Telbebex.RemotePrintServices.DeviceManager
         }
         #endregion
 
-        #region Functings
+        #region Functions
         private string GetOperationDescription(CommonEnums.OperType operType)
         {
             switch (operType)
